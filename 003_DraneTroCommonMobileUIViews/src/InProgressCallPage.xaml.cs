@@ -23,7 +23,7 @@ namespace DraneTro.Common.MobileUI.Views
         /// Screen flags applied for the lifetime of the visible page: show over the lock screen
         /// when ringing, stay on during the call, and turn the screen on.
         /// </summary>
-        private const Screenstate screenStateFlags = Screenstate.LockScreenOnCallRing | Screenstate.KeepScreenOnWhileInCall | Screenstate.TurnScreenOnForCall;
+        private const Screenstate screenStateFlags = Screenstate.ShowWhenLocked | Screenstate.KeepScreenOn | Screenstate.TurnScreenOn;
 
         private double _pageWidth;
         private double _pageHeight;
@@ -69,7 +69,7 @@ namespace DraneTro.Common.MobileUI.Views
 
         public InProgressCallViewModel ViewModel { get; }
         IViewModel<string> IView<string>.ViewModel => ViewModel;
-        public NavigationView NavigationView => NavigationView.Video;
+        public NavigationView NavigationView => NavigationView.InProgressCall;
         /// <summary>
         /// Not kept in the navigation stack once left.
         /// </summary>
@@ -170,18 +170,18 @@ namespace DraneTro.Common.MobileUI.Views
                 }
             }
 
-            _logger.LogMessage(LogLevel.Info, UIConstants.MODULE_NAME, nameof(InProgressCallPage), string.Format("Vidyo component size allocated: Height: {0}, Width: {1}", height, width));
+            _logger.LogMessage(LogLevel.Information, UIConstants.MODULE_NAME, nameof(InProgressCallPage), string.Format("Vidyo component size allocated: Height: {0}, Width: {1}", height, width));
         }
 
         private void VideoView_SizeChanged(object sender, EventArgs e)
         {
             _vidyoController.OnOrientationChange();
-            _logger.LogMessage(LogLevel.Info, UIConstants.MODULE_NAME, nameof(InProgressCallPage), string.Format("Vidyo component size changed: Height: {0}, Width: {1}", VideoView.Height, VideoView.Width));
+            _logger.LogMessage(LogLevel.Information, UIConstants.MODULE_NAME, nameof(InProgressCallPage), string.Format("Vidyo component size changed: Height: {0}, Width: {1}", VideoView.Height, VideoView.Width));
         }
 
         private void ContentPage_Appearing(object sender, EventArgs e)
         {
-            _logger.LogMessage(LogLevel.Info, UIConstants.MODULE_NAME, nameof(InProgressCallPage), "InProgressCallScreen Appearing");
+            _logger.LogMessage(LogLevel.Information, UIConstants.MODULE_NAME, nameof(InProgressCallPage), "InProgressCallScreen Appearing");
             // Set on appearing and cleared with the same flags on disappearing, so the wake and
             // lock-screen behaviour lasts only while this page is shown.
             _platformSpecificHelper.SetScreenStateFlags(screenStateFlags);
@@ -189,7 +189,7 @@ namespace DraneTro.Common.MobileUI.Views
 
         private void ContentPage_Disappearing(object sender, EventArgs e)
         {
-            _logger.LogMessage(LogLevel.Info, UIConstants.MODULE_NAME, nameof(InProgressCallPage), "InProgressCallScreen Disappearing");
+            _logger.LogMessage(LogLevel.Information, UIConstants.MODULE_NAME, nameof(InProgressCallPage), "InProgressCallScreen Disappearing");
             _platformSpecificHelper.ClearScreenStateFlags(screenStateFlags);
         }
 

@@ -74,21 +74,21 @@ namespace DraneTro.Patient.MobileUI
         {
             switch (callAction)
             {
-                case CallAction.IncomingCall:
-                    _unityContainer.Resolve<INavigationHelper>().NavigateTo(NavigationView.Call, "Accept");
+                case CallAction.Answer_Incoming:
+                    _unityContainer.Resolve<INavigationHelper>().NavigateTo(NavigationView.InProgressCall, "Accept");
                     break;
-                case CallAction.CallRequestAccept:
+                case CallAction.Ring:
                     ICallManager callManager = _unityContainer.Resolve<ICallManager>();
                     // The app is marked awake before it navigates to the accepted call identified
                     // by the call manager's current call.
                     Common.Business.Helpers.Constants.IsApplicationAwake = true;
-                    _unityContainer.Resolve<INavigationHelper>().NavigateTo<string>(NavigationView.Call, callManager.CurrentCall.Id);
+                    _unityContainer.Resolve<INavigationHelper>().NavigateTo<string>(NavigationView.InProgressCall, callManager.CurrentCall.Id);
                     break;
                 case CallAction.Ended:
                 case CallAction.MissedUnknown:
                 case CallAction.MissedIgnored:
                 case CallAction.MissedTimeout:
-                case CallAction.Disconnected:
+                case CallAction.Disconnect_Ongoing:
                     // When a call has ended or been missed, an existing page is kept as it is. A
                     // default screen is chosen only when no MainPage has been set yet, as at a
                     // cold start.
@@ -149,7 +149,7 @@ namespace DraneTro.Patient.MobileUI
             }
             _vidyoController.SetupConnector();
             // The call view is resolved only to construct it. The instance is not kept here.
-            _unityContainer.Resolve<IView<string>>(NavigationView.Call.ToString());
+            _unityContainer.Resolve<IView<string>>(NavigationView.InProgressCall.ToString());
             base.OnStart();
         }
 

@@ -14,16 +14,16 @@ namespace DraneTro.Common.Business.Constants
         /// </summary>
         public static readonly Dictionary<CallState, string> ProviderCallStateDescriptions = new Dictionary<CallState, string>
         {
-            {CallState.Unknown, "Unknown."},
-            {CallState.Dialing, "Calling..."},
-            {CallState.Ringing, "Ringing..."},
-            {CallState.Rejected, "Declined your call request."},
+            {CallState.None, "Unknown."},
+            {CallState.Requested, "Calling..."},
+            {CallState.RingingOnOtherEnd, "Ringing..."},
+            {CallState.Declined, "Declined your call request."},
             {CallState.Busy, "Patient is busy with other call.."},
-            {CallState.Connected, "Connected"},
+            {CallState.Accepted, "Connected"},
             {CallState.Failed, "Connection failed. Please retry."},
             {CallState.NoAnswer, "No Answer. Please try later."},
-            {CallState.InProgress, "Call in progress."},
-            {CallState.Holding, "You have been put on hold. Please wait."},
+            {CallState.Ongoing, "Call in progress."},
+            {CallState.OnHold, "You have been put on hold. Please wait."},
             {CallState.Waiting, "Waiting..."},
             {CallState.Disconnecting, "Disconnecting call..."},
             {CallState.Disconnected, "Call disconnected."}
@@ -36,16 +36,16 @@ namespace DraneTro.Common.Business.Constants
         /// </summary>
         public static readonly Dictionary<CallState, string> PatientCallStateDescriptions = new Dictionary<CallState, string>
         {
-            {CallState.Unknown, "Unknown."},
-            {CallState.Dialing, "Connecting to {0}."},
-            {CallState.Ringing, "{0}'s phone is ringing."},
-            {CallState.Rejected, "{0} has declined your call request."},
+            {CallState.None, "Unknown."},
+            {CallState.Requested, "Connecting to {0}."},
+            {CallState.RingingOnOtherEnd, "{0}'s phone is ringing."},
+            {CallState.Declined, "{0} has declined your call request."},
             {CallState.Busy, "{0} has declined your call request."},
-            {CallState.Connected, "Connected to {0}"},
+            {CallState.Accepted, "Connected to {0}"},
             {CallState.Failed, "Connection failed. Please wait for connection request."},
             {CallState.NoAnswer, "No Answer. Please try later."},
-            {CallState.InProgress, "Call in progress."},
-            {CallState.Holding, "You have been put on hold. Please wait."},
+            {CallState.Ongoing, "Call in progress."},
+            {CallState.OnHold, "You have been put on hold. Please wait."},
             { CallState.Waiting, "{0} is on another. Please wait." },
             {CallState.Disconnecting, "Disconnecting call..."},
             {CallState.Disconnected, "Call disconnected."}

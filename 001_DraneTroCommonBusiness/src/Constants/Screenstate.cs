@@ -29,6 +29,11 @@ namespace DraneTro.Common.Business.Constants
         SplitTouch = 0x00800000,
         TranslucentNavigation = 0x08000000,
         TranslucentStatus = 0x04000000,
-        TurnScreenOn = 0x00200000
+        TurnScreenOn = 0x00200000,
+        Tabbed = 0,
+        IsModal = 0,
+        BackButtonVisible = 0,
+        PatientHomePage = 0,
+        HideBackButton = 0
     }
 }

@@ -268,7 +268,7 @@ namespace DraneTro.Common.Business.Controllers
             call.Source = userName;
             // The source platform is always reported as Android, regardless of the platform
             // running this code.
-            call.SourcePlatform = NotificationPlatform.Android.ToString();
+            call.SourcePlatform = NotificationPlatform.GoogleCloudMessaging.ToString();
             DeviceUserType = DeviceUserType.Patient; /* As of now device type is only patient */
 
             // Initiate call request will call service calling to notify service about this call
@@ -283,7 +283,7 @@ namespace DraneTro.Common.Business.Controllers
                 TimeZone = this.GetTimeZoneAbbreviation(),
                 SourceMessageId = sourceMessageId,
                 TargetMessageId = targetMessageId,
-                SourcePlatform = NotificationPlatform.Android.ToString(),
+                SourcePlatform = NotificationPlatform.GoogleCloudMessaging.ToString(),
                 TargetPlatform = targetPlatform,
                 IsPatientDebugMode = isDebugMode,
                 IsProviderDebugMode = _unityContainer.Resolve<bool>("IsDebugMode"),
@@ -295,9 +295,9 @@ namespace DraneTro.Common.Business.Controllers
             {
                 this._logger.LogMessage(Constants.LogLevel.Debug, Helpers.Constants.MODULE_NAME, nameof(CallManager),
                     "Sending call request successful.");
-                this.DeviceState = DeviceState.InCall;
+                this.DeviceState = DeviceState.Connected;
                 this.CurrentCall = call;
-                call.CallState = CallState.SEND_CALL_REQUEST;
+                call.CallState = CallState.Requested;
                 return call;
             }
 
@@ -305,7 +305,7 @@ namespace DraneTro.Common.Business.Controllers
                 "Sending call request failed: " + Newtonsoft.Json.JsonConvert.SerializeObject(connectionRequest,
                     Newtonsoft.Json.Formatting.Indented));
             // otherwise
-            call.Disconnect(CallResponseCode.SERVICE_FAILURE);
+            call.Disconnect(CallResponseCode.Failed);
             return null;
         }
 
@@ -326,16 +326,16 @@ namespace DraneTro.Common.Business.Controllers
             }
 
             // invoke platform specific handler
-            this._platformSpecificController.CallAction = CallAction.Disconnect;
+            this._platformSpecificController.CallAction = CallAction.Disconnect_Ongoing;
             ICall call = Calls[callGuid];
             /* update service */
             CallResponse connectionResponse = null;
             var disconnectCode = GetCallResposeFromCallState(call);
-            var isPatientAlreadyDisconnected = call.CallState == CallState.CLOSED;
+            var isPatientAlreadyDisconnected = call.CallState == CallState.Disconnected;
             // The state is read into disconnectCode and isPatientAlreadyDisconnected before being
             // overwritten with CLOSED, so both still reflect the state the call was in before this
             // disconnect.
-            call.CallState = CallState.CLOSED;
+            call.CallState = CallState.Disconnected;
             var patientDeviceUserType = DeviceUserType.Patient;
             var providerDeviceUserType = DeviceUserType.Provider;
             // The two payloads mirror each other. A patient-side disconnect swaps source and
@@ -390,7 +390,7 @@ namespace DraneTro.Common.Business.Controllers
             // Disconnect is skipped to avoid closing it twice.
             if (!isFromSystem)
             {
-                call.Disconnect(CallResponseCode.PATIENT_DISCONNECTED);
+                call.Disconnect(CallResponseCode.HangUp);
             }
 
             // clear the call list
@@ -418,19 +418,19 @@ namespace DraneTro.Common.Business.Controllers
                 // Patient
                 switch (call.CallState)
                 {
-                    case CallState.REJECTED:
-                        return CallResponseCode.REJECT;
-                    case CallState.DROPPED:
+                    case CallState.Declined:
+                        return CallResponseCode.Declined;
+                    case CallState.NoAnswer:
                         // A DROPPED state is what UpdateOutgoingCallStatus sets on NO_ANSWER, so
                         // here it maps back to NO_ANSWER.
-                        return CallResponseCode.NO_ANSWER;
+                        return CallResponseCode.NoAnswer;
                     default:
-                        return CallResponseCode.PATIENT_DISCONNECTED;
+                        return CallResponseCode.HangUp;
                 }
             }
             else
             {
-                return CallResponseCode.PATIENT_DISCONNECTED;
+                return CallResponseCode.HangUp;
             }
         }
 
@@ -448,50 +448,50 @@ namespace DraneTro.Common.Business.Controllers
 
                 switch (connectionResponse)
                 {
-                    case CallResponseCode.ANSWER:
+                    case CallResponseCode.Accepted:
                         {
-                            outgoingCall.CallState = CallState.IN_CALL;
+                            outgoingCall.CallState = CallState.Ongoing;
                             await callVM.AcceptCall(outgoingCall.Id);
                             break;
                         }
 
-                    case CallResponseCode.REJECT:
+                    case CallResponseCode.Declined:
                         {
-                            outgoingCall.CallState = CallState.REJECTED;
+                            outgoingCall.CallState = CallState.Declined;
                             await callVM.DisconnectCall();
                             break;
                         }
-                    case CallResponseCode.BUSY:
+                    case CallResponseCode.Busy:
                         {
-                            outgoingCall.CallState = CallState.BUSY;
-                            await callVM.DisconnectCall();
-                            break;
-                        }
-
-                    case CallResponseCode.NO_ANSWER:
-                        {
-                            outgoingCall.CallState = CallState.DROPPED;
+                            outgoingCall.CallState = CallState.Busy;
                             await callVM.DisconnectCall();
                             break;
                         }
 
-                    case CallResponseCode.PATIENT_DISCONNECTED:
+                    case CallResponseCode.NoAnswer:
                         {
-                            outgoingCall.CallState = CallState.CLOSED;
+                            outgoingCall.CallState = CallState.NoAnswer;
                             await callVM.DisconnectCall();
                             break;
                         }
 
-                    case CallResponseCode.SERVICE_FAILURE:
+                    case CallResponseCode.HangUp:
                         {
-                            outgoingCall.CallState = CallState.FAILED;
+                            outgoingCall.CallState = CallState.Disconnected;
                             await callVM.DisconnectCall();
                             break;
                         }
 
-                    case CallResponseCode.RINGING:
+                    case CallResponseCode.Failed:
                         {
-                            outgoingCall.CallState = CallState.IN_RINGING;
+                            outgoingCall.CallState = CallState.Failed;
+                            await callVM.DisconnectCall();
+                            break;
+                        }
+
+                    case CallResponseCode.RingingOnOtherEnd:
+                        {
+                            outgoingCall.CallState = CallState.RingingOnOtherEnd;
                             // Ringing is the only case that is not awaited and does not end the
                             // call. It only updates the provider ringing status.
                             callVM.SetRingingStatusForProvider();
@@ -520,7 +520,7 @@ namespace DraneTro.Common.Business.Controllers
             var providerDeviceUserType = DeviceUserType.Provider;
 
             // set call state first
-            incomingCall.CallState = CallState.IN_RINGING;
+            incomingCall.CallState = CallState.RingingOnOtherEnd;
 
             var target = incomingCall.Target;
             var source = incomingCall.Source;
@@ -528,7 +528,7 @@ namespace DraneTro.Common.Business.Controllers
             var connectionResponse = new CallResponse
             {
                 ConversationId = incomingCall.Id,
-                CallResponseCode = CallResponseCode.RINGING,
+                CallResponseCode = CallResponseCode.RingingOnOtherEnd,
                 SourceId = CurrentDevice.Id,
                 SourcePlatform = incomingCall.TargetPlatform,
                 UserName = source,
@@ -572,7 +572,7 @@ namespace DraneTro.Common.Business.Controllers
             var incomingCall = Calls[callGuid];
             // Answer does not change CallState here. The transition to IN_CALL happens in
             // UpdateOutgoingCallStatus on ANSWER.
-            this._platformSpecificController.CallAction = CallAction.Answer;
+            this._platformSpecificController.CallAction = CallAction.Answer_Incoming;
             var patientDeviceUserType = DeviceUserType.Patient;
             var providerDeviceUserType = DeviceUserType.Provider;
 
@@ -582,7 +582,7 @@ namespace DraneTro.Common.Business.Controllers
             var connectionResponse = new CallResponse
             {
                 ConversationId = incomingCall.Id,
-                CallResponseCode = CallResponseCode.ANSWER,
+                CallResponseCode = CallResponseCode.Accepted,
                 SourceId = CurrentDevice.Id,
                 SourcePlatform = incomingCall.TargetPlatform,
                 UserName = source,
@@ -618,13 +618,13 @@ namespace DraneTro.Common.Business.Controllers
             }
 
             // call platform specific handler
-            this._platformSpecificController.CallAction = CallAction.Reject;
+            this._platformSpecificController.CallAction = CallAction.Decline_Incoming;
             var incomingCall = Calls[callGuid];
-            incomingCall.CallState = CallState.REJECTED;
+            incomingCall.CallState = CallState.Declined;
             var patientDeviceUserType = DeviceUserType.Patient;
             var providerDeviceUserType = DeviceUserType.Provider;
 
-            incomingCall.CallState = CallState.IN_RINGING;
+            incomingCall.CallState = CallState.RingingOnOtherEnd;
             var target = incomingCall.Target;
             var source = incomingCall.Source;
 
@@ -632,7 +632,7 @@ namespace DraneTro.Common.Business.Controllers
             var connectionResponse = new CallResponse
             {
                 ConversationId = incomingCall.Id,
-                CallResponseCode = CallResponseCode.REJECT,
+                CallResponseCode = CallResponseCode.Declined,
                 SourceId = CurrentDevice.Id,
                 SourcePlatform = incomingCall.TargetPlatform,
                 UserName = source,
@@ -652,7 +652,7 @@ namespace DraneTro.Common.Business.Controllers
             // and IsFirstNavigation reset before the service call.
             if (!isFromSystem)
             {
-                incomingCall.Disconnect(CallResponseCode.REJECT);
+                incomingCall.Disconnect(CallResponseCode.Declined);
             }
 
             // clear the data
@@ -683,7 +683,7 @@ namespace DraneTro.Common.Business.Controllers
 
             // modify call state
             var call = Calls[callGuid];
-            call.CallState = CallState.ON_HOLD;
+            call.CallState = CallState.OnHold;
 
             // service update
             var connectionResponse = new CallResponse
@@ -722,11 +722,11 @@ namespace DraneTro.Common.Business.Controllers
             var source = busyCall.Source;
 
             // modify call state
-            busyCall.CallState = CallState.BUSY;
+            busyCall.CallState = CallState.Busy;
             var connectionResponse = new CallResponse
             {
                 ConversationId = busyCall.Id,
-                CallResponseCode = CallResponseCode.BUSY,
+                CallResponseCode = CallResponseCode.Busy,
                 SourceId = CurrentDevice.Id,
                 SourcePlatform = busyCall.TargetPlatform,
                 UserName = source,
@@ -761,14 +761,14 @@ namespace DraneTro.Common.Business.Controllers
             }
 
             // call platform specific handler
-            this._platformSpecificController.CallAction = CallAction.Reject;
+            this._platformSpecificController.CallAction = CallAction.Decline_Incoming;
             var incomingCall = Calls[callGuid];
 
             var patientDeviceUserType = DeviceUserType.Patient;
             var providerDeviceUserType = DeviceUserType.Provider;
 
             // modify call state
-            incomingCall.CallState = CallState.IN_RINGING;
+            incomingCall.CallState = CallState.RingingOnOtherEnd;
             var target = incomingCall.Target;
             var source = incomingCall.Source;
 
@@ -777,7 +777,7 @@ namespace DraneTro.Common.Business.Controllers
             var connectionResponse = new CallResponse
             {
                 ConversationId = incomingCall.Id,
-                CallResponseCode = CallResponseCode.NO_ANSWER,
+                CallResponseCode = CallResponseCode.NoAnswer,
                 SourceId = CurrentDevice.Id,
                 SourcePlatform = incomingCall.TargetPlatform,
                 UserName = source,
@@ -795,7 +795,7 @@ namespace DraneTro.Common.Business.Controllers
 
             // Disconnect runs here even when isFromSystem is true, because that flag is not
             // checked in this method.
-            incomingCall.Disconnect(CallResponseCode.NO_ANSWER);
+            incomingCall.Disconnect(CallResponseCode.NoAnswer);
             // clear data
             Calls.Clear();
             CurrentCall = null;
@@ -842,7 +842,7 @@ namespace DraneTro.Common.Business.Controllers
 
         /// <summary>
         /// This is only valid after SetCallOnHold on the same call. Unless isFromSystem is set, it
-        /// invokes the same Hold method used to place the call on hold.
+        /// takes the call off hold through Unhold.
         /// </summary>
         public bool RemoveCallFromHold(string callGuid, bool isFromSystem = false)
         {
@@ -862,7 +862,7 @@ namespace DraneTro.Common.Business.Controllers
             // invoke vidyo api
             if (!isFromSystem)
             {
-                call.Hold();
+                call.Unhold();
             }
 
             // Precondition: SetCallOnHold must have run first, since it creates the backup.

@@ -259,6 +259,10 @@ namespace DraneTro.Common.Business.ViewModels
 
         #region Navigation
 
+        public Device NavigationParameter { get; set; }
+
+        public Device LastNavigationParameter { get; }
+
         public Task<bool> OnNavigatedTo(Device parameter)
         {
             // Navigation parameters are ignored. The current device is resolved from the container

@@ -181,7 +181,7 @@ namespace DraneTro.Common.Business.ViewModels
                 CurrentDevice.AuthenticationId = otpResponse.AuthenticationId;
                 CurrentDevice.UserType = DeviceUserType.Patient;
                 CurrentDevice.IsVideoEnabled = false;
-                CurrentDevice.State = DeviceState.Online;
+                CurrentDevice.State = DeviceState.Idle;
                 _platformSpecificController.MessagingId = CurrentDevice.MessagingId;
                 _logger.LogMessage(LogLevel.Information, Helpers.Constants.MODULE_NAME, nameof(PatientOTPVerificationViewModel), $"Messaging ID {CurrentDevice.MessagingId} saved.");
                 _platformSpecificController.LoginId = LoginId;
@@ -192,7 +192,7 @@ namespace DraneTro.Common.Business.ViewModels
                 _logger.LogMessage(LogLevel.Information, Helpers.Constants.MODULE_NAME, nameof(PatientOTPVerificationViewModel), "Authentication ID saved.");
 
                 //Launch HomePatientView
-                _navigationHelper.SetMainPage<Device>(NavigationView.HomePatientView, CurrentDevice);
+                _navigationHelper.SetMainPage<Device>(NavigationView.Appointments, CurrentDevice);
             }
             else
             {

@@ -40,7 +40,7 @@ namespace DraneTro.Common.Business.ViewModels
             _platformSpecificHelper.HasAgreedToTerms = true;
             // The view is resolved by the enum name, which serves as the Unity registration name.
             // The resolved IView must also be a Page, otherwise the cast yields null.
-            NavigationPage navigationPage = new NavigationPage(_unityContainer.Resolve<IView>(NavigationView.LoginOptionView.ToString()) as Page);
+            NavigationPage navigationPage = new NavigationPage(_unityContainer.Resolve<IView>(NavigationView.Login.ToString()) as Page);
             navigationPage.BarBackgroundColor = Color.FromHex("#3BAF4A");
             navigationPage.BarTextColor = Color.White;
             Application.Current.MainPage = navigationPage;

@@ -12,6 +12,10 @@ namespace DraneTro.Common.DataModel
         Hold,
         Unhold,
         Silence,
-        Ring
+        Ring,
+        Ended,
+        MissedUnknown,
+        MissedIgnored,
+        MissedTimeout
     }
 }

@@ -11,6 +11,7 @@ namespace DraneTro.Common.DataModel
         NoAnswer,
         HangUp,
         Failed,
-        RingingOnOtherEnd
+        RingingOnOtherEnd,
+        RejectedByOtherDevice
     }
 }

@@ -40,7 +40,7 @@ namespace DraneTro.Patient.MobileUI.Views
         {
             get
             {
-                return NavigationView.DashboardView;
+                return NavigationView.AppointmentDetails;
             }
         }
 

@@ -22,7 +22,7 @@ namespace DraneTro.Patient.MobileUI.Views {
         private readonly IPlatformSpecificHelper _platformSpecificHelper;
 
         public IViewModel<Device> ViewModel { get; }
-        public NavigationView NavigationView { get { return NavigationView.AppointmentView; } }
+        public NavigationView NavigationView { get { return NavigationView.Appointments; } }
         public bool RetainInNavigationStack { get { return true; } }
 
         public PatientHomeView(AppointmentsViewModel appointmentsViewModel, IPlatformSpecificHelper platformSpecificHelper) {

@@ -78,12 +78,12 @@ namespace DraneTro.Patient.Droid
 
         private static void RegisterInstances()
         {
-            UnityContainer.RegisterType<IView<Device>, PatientHomeView>(NavigationView.PatientHomeView.ToString(), new TransientLifetimeManager());
-            UnityContainer.RegisterType<IView<Device>, AppointmentDetailView>(NavigationView.AppointmentDetailsView.ToString(), new TransientLifetimeManager());
-            UnityContainer.RegisterType<IView, PatientLoginView>(NavigationView.PatientLoginView.ToString(), new TransientLifetimeManager());
-            UnityContainer.RegisterType<IView, TermsView>(NavigationView.LHCSTermsView.ToString(), new TransientLifetimeManager());
-            UnityContainer.RegisterType<IView, PatientOtpVerificationView>(NavigationView.PatientOtpVerificationView.ToString(), new TransientLifetimeManager());
-            UnityContainer.RegisterType<IView<string>, InProgressCallPage>(NavigationView.InProgressCallView.ToString());
+            UnityContainer.RegisterType<IView<Device>, PatientHomeView>(NavigationView.Appointments.ToString(), new TransientLifetimeManager());
+            UnityContainer.RegisterType<IView<Device>, AppointmentDetailView>(NavigationView.AppointmentDetails.ToString(), new TransientLifetimeManager());
+            UnityContainer.RegisterType<IView, PatientLoginView>(NavigationView.Login.ToString(), new TransientLifetimeManager());
+            UnityContainer.RegisterType<IView, TermsView>(NavigationView.Terms.ToString(), new TransientLifetimeManager());
+            UnityContainer.RegisterType<IView, PatientOtpVerificationView>(NavigationView.PatientOTP.ToString(), new TransientLifetimeManager());
+            UnityContainer.RegisterType<IView<string>, InProgressCallPage>(NavigationView.InProgressCall.ToString());
             UnityContainer.RegisterSingleton<InProgressCallViewModel>();
             // The container registers itself so views and helpers can resolve it as a dependency.
             UnityContainer.RegisterInstance(UnityContainer, new ContainerControlledLifetimeManager());
@@ -180,8 +180,8 @@ namespace DraneTro.Patient.Droid
 
             if (hasNotifications && callManager.Calls.Count > 0)
             {
-                _platformSpecificHelper.CallAction = CallAction.RingingCall;
-                await NavigateToView(IntentAction.RingingCall);
+                _platformSpecificHelper.CallAction = CallAction.Ring;
+                await NavigateToView(Constants.CallIntents.IncomingCallRingingIntent);
             }
 
         }
@@ -251,18 +251,18 @@ namespace DraneTro.Patient.Droid
         {
             switch (action)
             {
-                case Common.Business.Constants.IntentAction.AcceptCall:
-                    return CallAction.AcceptCall;
-                case Common.Business.Constants.IntentAction.DeclineCall:
-                    return CallAction.DeclineCall;
-                case Common.Business.Constants.IntentAction.DisconnectCall:
-                    return CallAction.DropCall;
-                case Common.Business.Constants.IntentAction.PutOnHold:
-                    return CallAction.PutOnHold;
-                case Common.Business.Constants.IntentAction.RemoveFromHold:
-                    return CallAction.RemoveFromHold;
-                case Common.Business.Constants.IntentAction.RingingCall:
-                    return CallAction.RingingCall;
+                case Constants.CallIntents.IncomingCallAnswerIntent:
+                    return CallAction.Answer_Incoming;
+                case Constants.CallIntents.IncomingCallDeclineIntent:
+                    return CallAction.Decline_Incoming;
+                case Constants.CallIntents.IncomingCallDisconnectIntent:
+                    return CallAction.Disconnect_Ongoing;
+                case Constants.CallIntents.IncomingCallPutOnHoldIntent:
+                    return CallAction.Hold;
+                case Constants.CallIntents.IncomingCallRemoveFromHoldIntent:
+                    return CallAction.Unhold;
+                case Constants.CallIntents.IncomingCallRingingIntent:
+                    return CallAction.Ring;
                 default:
                     return CallAction.None;
             }
@@ -342,10 +342,10 @@ namespace DraneTro.Patient.Droid
             device.MessagingId = Firebase.Iid.FirebaseInstanceId.Instance.Token;
             Settings.RemoteNotificationID = Firebase.Iid.FirebaseInstanceId.Instance.Token;
 
-            device.Platform = NotificationPlatform.FirebaseCloudMessaging;
+            device.Platform = NotificationPlatform.GoogleCloudMessaging;
             device.IsProductionBuild = true;
 
-            _logger.LogMessage(Common.Business.Constants.LogLevel.Info, Helpers.Constants.MODULE_NAME, nameof(MainActivity), $"Firebase Token ID: {device.MessagingId}");
+            _logger.LogMessage(Common.Business.Constants.LogLevel.Information, Helpers.Constants.MODULE_NAME, nameof(MainActivity), $"Firebase Token ID: {device.MessagingId}");
         }
 
         private void WakeScreenUp()
@@ -411,19 +411,19 @@ namespace DraneTro.Patient.Droid
         {
             switch (GetCallActionFromIntentAction(action))
             {
-                case CallAction.AcceptCall:
+                case CallAction.Answer_Incoming:
 
                     INavigationHelper navigationHelper = UnityContainer.Resolve<INavigationHelper>();
                     // The literal "Accept" is passed as the parameter instead of a call id, unlike
                     // the ringing case.
-                    await navigationHelper.NavigateTo(NavigationView.InProgressCallView, "Accept");
+                    await navigationHelper.NavigateTo(NavigationView.InProgressCall, "Accept");
                     break;
-                case CallAction.RingingCall:
+                case CallAction.Ring:
 
                     ICallManager callManager = UnityContainer.Resolve<ICallManager>();
                     INavigationHelper navigationHelper2 = UnityContainer.Resolve<INavigationHelper>();
                     // CurrentCall must be set before this point; when it is null this line throws.
-                    await navigationHelper2.NavigateTo(NavigationView.InProgressCallView, callManager.CurrentCall.Id);
+                    await navigationHelper2.NavigateTo(NavigationView.InProgressCall, callManager.CurrentCall.Id);
                     break;
             }
         }

@@ -100,12 +100,12 @@ namespace DraneTro.Patient.Droid.Connectivity
 
         public void Answer()
         {
-            CallState = CallState.Connected;
+            CallState = CallState.Accepted;
         }
 
         public void Dialing()
         {
-            CallState = CallState.Dialing;
+            CallState = CallState.Requested;
         }
 
         public void RingingOnOtherEnd()
@@ -124,16 +124,16 @@ namespace DraneTro.Patient.Droid.Connectivity
             {
                 // This response code leaves the call reported as Connected instead of ending it,
                 // so listeners already in Connected see no change.
-                case CallResponseCode.DisconnectedForMakingRequest:
-                    return CallState.Connected;
-                case CallResponseCode.RequestTimeOut:
+                case CallResponseCode.Accepted:
+                    return CallState.Accepted;
+                case CallResponseCode.Failed:
                     return CallState.Failed;
-                case CallResponseCode.OtherEndTimedOut:
-                    return CallState.OtherEndTimedOut;
-                case CallResponseCode.OtherEndRejected:
-                    return CallState.OtherEndRejected;
-                case CallResponseCode.OtherEndDisconnected:
-                    return CallState.Cancelled;
+                case CallResponseCode.NoAnswer:
+                    return CallState.NoAnswer;
+                case CallResponseCode.Declined:
+                    return CallState.Declined;
+                case CallResponseCode.HangUp:
+                    return CallState.Disconnected;
                 // Any response code not listed here ends in the plain Disconnected state.
                 default:
                     return CallState.Disconnected;
@@ -144,13 +144,13 @@ namespace DraneTro.Patient.Droid.Connectivity
         {
             switch (callResponseCode)
             {
-                case CallResponseCode.RequestTimeOut:
+                case CallResponseCode.Failed:
                     return Android.Telecom.Causes.Rejected;
-                case CallResponseCode.OtherEndTimedOut:
+                case CallResponseCode.NoAnswer:
                     return Android.Telecom.Causes.Busy;
-                case CallResponseCode.OtherEndRejected:
+                case CallResponseCode.Declined:
                     return Android.Telecom.Causes.Missed;
-                case CallResponseCode.OtherEndDisconnected:
+                case CallResponseCode.HangUp:
                     return Android.Telecom.Causes.Local;
                 default:
                     return Android.Telecom.Causes.Unknown;
@@ -166,7 +166,7 @@ namespace DraneTro.Patient.Droid.Connectivity
         {
             // Resuming goes to Resumed, not Connected, so listeners can tell a resumed call from a
             // newly answered one.
-            CallState = CallState.Resumed;
+            CallState = CallState.Ongoing;
         }
 
         #endregion

@@ -22,7 +22,7 @@ namespace DraneTro.Patient.Droid.Connectivity
     public class IncomingCallBroadcastReceiver : BroadcastReceiver
     {
         private const Screenstate screenStateFlags = Screenstate.DismissKeyguard 
-                                                   | Screenstate.ShowOnLockscreen 
+                                                   | Screenstate.ShowWhenLocked 
                                                    | Screenstate.TurnScreenOn;
 
         // Every failure, including missing extras or an unresolved container, is logged and
@@ -38,7 +38,7 @@ namespace DraneTro.Patient.Droid.Connectivity
                 {
                     case IncomingCallAnswerIntent:
                         MainActivity.UnityContainer.Resolve<ILogger>()
-                            .LogMessage(LogLevel.Info, Constants.MODULE_NAME, nameof(IncomingCallBroadcastReceiver), $"Sending acccept call intent for call with ID {callGuid}.");
+                            .LogMessage(LogLevel.Information, Constants.MODULE_NAME, nameof(IncomingCallBroadcastReceiver), $"Sending acccept call intent for call with ID {callGuid}.");
                         // Forwards the received intent's extras to the activity pending intent,
                         // then removes the notification so its buttons can't fire twice.
                         GetAnswerCallIntent(context).Send(context, Result.Ok, intent);
@@ -67,7 +67,7 @@ namespace DraneTro.Patient.Droid.Connectivity
                         if (!string.IsNullOrWhiteSpace(callGuid) && callManager.Calls.ContainsKey(callGuid))
                         {
                             MainActivity.UnityContainer.Resolve<ILogger>()
-                                .LogMessage(LogLevel.Info, Constants.MODULE_NAME, nameof(IncomingCallBroadcastReceiver), $"Rejecting call with ID {callGuid}.");
+                                .LogMessage(LogLevel.Information, Constants.MODULE_NAME, nameof(IncomingCallBroadcastReceiver), $"Rejecting call with ID {callGuid}.");
                             callManager.IncomingCallReject(callGuid, false);
                         }
                         else
@@ -82,7 +82,7 @@ namespace DraneTro.Patient.Droid.Connectivity
                         break;
                     case IncomingCallRingingIntent:
                         MainActivity.UnityContainer.Resolve<ILogger>()
-                            .LogMessage(LogLevel.Info, Constants.MODULE_NAME, nameof(IncomingCallBroadcastReceiver), $"Sending ringing call intent for call with ID {callGuid}.");
+                            .LogMessage(LogLevel.Information, Constants.MODULE_NAME, nameof(IncomingCallBroadcastReceiver), $"Sending ringing call intent for call with ID {callGuid}.");
                         GetRingingCallIntent(context).Send(context, Result.Ok, intent);
                         break;
                 }
@@ -100,7 +100,7 @@ namespace DraneTro.Patient.Droid.Connectivity
         {
             var notificationManager = (NotificationManager) context.GetSystemService(Context.NotificationService);
 
-            notificationManager.Cancel((int) NotificationIds.IncomingCall);
+            notificationManager.Cancel((int) Keys.NotificationID);
         }
 
         // Fixed request code with flags 0, so repeated calls reuse the same pending intent entry

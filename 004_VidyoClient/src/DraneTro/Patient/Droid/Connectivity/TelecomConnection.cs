@@ -199,7 +199,7 @@ namespace DraneTro.Patient.Droid.Connectivity
                 var notificationManager = (NotificationManager)Context.GetSystemService(Context.NotificationService);
                 // Posted under the same id that DismissNotification cancels, so only one
                 // incoming-call notification exists at a time.
-                notificationManager.Notify((int)NotificationIds.IncomingCall, notification);
+                notificationManager.Notify((int) Keys.NotificationID, notification);
 
                 base.OnShowIncomingCallUi();
             }

@@ -60,7 +60,7 @@ namespace DraneTro.Patient.Droid.Connectivity
 
                 var call = new Call(connection)
                            {
-                               CallState = CallState.Trying,
+                               CallState = CallState.Requested,
                                Source = notificationMessage.SourceId,
                                Destination = notificationMessage.NotificationTargetId,
                                IsSource = false,
@@ -70,7 +70,7 @@ namespace DraneTro.Patient.Droid.Connectivity
                 // The call is added before the state changes to Alerting, so the timeout task
                 // below always finds it under call.Id.
                 callManagerService.Calls.Add(call.Id, call);
-                call.CallState = CallState.Alerting;
+                call.CallState = CallState.RingingOnOtherEnd;
                 // Unanswered-call timer: if the call is still Alerting after 60 s, it is
                 // disconnected as timed out, reported as no-answer and rejected on the telecom
                 // side.
@@ -80,13 +80,13 @@ namespace DraneTro.Patient.Droid.Connectivity
                     // The indexer throws if the call has been removed from Calls within the
                     // minute; nothing in the task catches that.
                     var ourCall = MainActivity.UnityContainer.Resolve<ICallManager>().Calls[call.Id];
-                    if (ourCall.CallState == CallState.Alerting)
+                    if (ourCall.CallState == CallState.RingingOnOtherEnd)
                     {
                         MainActivity.UnityContainer.Resolve<ILogger>()
                             .LogMessage(LogLevel.Warning, Constants.MODULE_NAME,
                                 nameof(TelecomConnectionService),
                                 $"Timed out waiting for call {ourCall.Id} to be answered. Terminating the call.");
-                        ourCall.Disconnect(CallResponseCode.Timedout);
+                        ourCall.Disconnect(CallResponseCode.NoAnswer);
                         await callManagerService.IncomingCallNoAnswer(ourCall.Id, true);
                         connection.OnReject();
                     }
@@ -148,7 +148,7 @@ namespace DraneTro.Patient.Droid.Connectivity
                 callManagerService.Calls.Add(connection.Id,
                     new Call(connection)
                     {
-                        CallState = CallState.Trying,
+                        CallState = CallState.Requested,
                         Destination =  destinationId,
                         Source = currentDevice.Id,
                         IsSource = true,

@@ -39,7 +39,7 @@ namespace DraneTro.Patient.Droid.FirebaseMessaging
                 // it for the call.
                 loggedNotification.Remove(nameof(notificationMessage.VidyoToken));
 
-                MainActivity.UnityContainer.Resolve<ILogger>().LogMessage(Common.Business.Constants.LogLevel.INFO, Helpers.Constants.MODULE_NAME, nameof(FireMessagingService),
+                MainActivity.UnityContainer.Resolve<ILogger>().LogMessage(Common.Business.Constants.LogLevel.Information, Helpers.Constants.MODULE_NAME, nameof(FireMessagingService),
                     $"Notification Received: {Environment.NewLine} {loggedNotification.ToString(Newtonsoft.Json.Formatting.Indented)}");
 
                 // Messages older than 65 seconds are dropped before any call state is touched.
@@ -77,26 +77,26 @@ namespace DraneTro.Patient.Droid.FirebaseMessaging
                         serviceCall.SetPatientAuthorization(currentDevice.Id, currentDevice.AuthenticationId);
                     }
 
-                    MainActivity.UnityContainer.Resolve<ILogger>().LogMessage(Common.Business.Constants.LogLevel.INFO, Helpers.Constants.MODULE_NAME, nameof(FireMessagingService),
+                    MainActivity.UnityContainer.Resolve<ILogger>().LogMessage(Common.Business.Constants.LogLevel.Information, Helpers.Constants.MODULE_NAME, nameof(FireMessagingService),
                     $"Initialized service call with the following values: {currentDevice.Id}");
                 }
                 else
                 {
-                    MainActivity.UnityContainer.Resolve<ILogger>().LogMessage(Common.Business.Constants.LogLevel.INFO, Helpers.Constants.MODULE_NAME,
+                    MainActivity.UnityContainer.Resolve<ILogger>().LogMessage(Common.Business.Constants.LogLevel.Information, Helpers.Constants.MODULE_NAME,
                   nameof(FireMessagingService),
                   $"Service call has been already initialized.");
                 }
 
                 switch (notificationMessage.MessageType)
                 {
-                    case NotificationMessageType.INCOMING_CALL:
+                    case NotificationMessageType.NewConnectionRequest:
                         SendIncomingCallNotification(notificationMessage);
                         break;
-                    case NotificationMessageType.PROVIDER_RESPONSE:
+                    case NotificationMessageType.ConnectionDisconnected:
                         // Every provider response is passed on as REJECTED. Because of this, the
                         // ACCEPTED and REJECTED_BY_OTHER_DEVICE branches further down are not
                         // reached from this call site.
-                        SendOutgoingCallResponseReceived(notificationMessage, CallResponseCode.REJECTED, call);
+                        SendOutgoingCallResponseReceived(notificationMessage, CallResponseCode.Declined, call);
                         break;
                 }
 
@@ -105,7 +105,7 @@ namespace DraneTro.Patient.Droid.FirebaseMessaging
             {
                 // Any failure, including a bad MessageType or TimeStamp during parsing, is logged
                 // as a warning and the message is dropped.
-                MainActivity.UnityContainer.Resolve<ILogger>().LogException(LogLevel.WARNING, Helpers.Constants.MODULE_NAME,
+                MainActivity.UnityContainer.Resolve<ILogger>().LogException(LogLevel.Warning, Helpers.Constants.MODULE_NAME,
                         nameof(FireMessagingService), ex);
             }
 
@@ -123,34 +123,34 @@ namespace DraneTro.Patient.Droid.FirebaseMessaging
 
                 // For any response other than REJECTED_BY_OTHER_DEVICE, the ringing notification
                 // is dismissed after the status update is awaited.
-                if (connectionResponse != CallResponseCode.REJECTED_BY_OTHER_DEVICE)
+                if (connectionResponse != CallResponseCode.RejectedByOtherDevice)
                 {
                     DismissNotification(this);
-                    if (connectionResponse == CallResponseCode.ACCEPTED || connectionResponse == CallResponseCode.REJECTED_BY_OTHER_DEVICE)
+                    if (connectionResponse == CallResponseCode.Accepted || connectionResponse == CallResponseCode.RejectedByOtherDevice)
                     {
-                        MainActivity.UnityContainer.Resolve<ILogger>().LogMessage(LogLevel.WARNING, Helpers.Constants.MODULE_NAME,
+                        MainActivity.UnityContainer.Resolve<ILogger>().LogMessage(LogLevel.Warning, Helpers.Constants.MODULE_NAME,
                             nameof(FireMessagingService), $"Ignoring notification ID {notificationMessage.Id} because the connection response is {connectionResponse}.");
                     }
                     else
                     {
                         var navigationHelper = MainActivity.UnityContainer.Resolve<INavigationHelper>();
-                        if (navigationHelper.Current != NavigationView.ProviderVideo && navigationHelper.Current != NavigationView.VideoCall)
+                        if (navigationHelper.Current != NavigationView.InProgressCall)
                         {
-                            MainActivity.UnityContainer.Resolve<ILogger>().LogMessage(LogLevel.WARNING, Helpers.Constants.MODULE_NAME,
+                            MainActivity.UnityContainer.Resolve<ILogger>().LogMessage(LogLevel.Warning, Helpers.Constants.MODULE_NAME,
                             nameof(FireMessagingService), $"Not navigating to previous because current navigation is {navigationHelper.Current}");
                         }
                     }
                 }
                 else
                 {
-                    MainActivity.UnityContainer.Resolve<ILogger>().LogMessage(LogLevel.WARNING, Helpers.Constants.MODULE_NAME,
+                    MainActivity.UnityContainer.Resolve<ILogger>().LogMessage(LogLevel.Warning, Helpers.Constants.MODULE_NAME,
                            nameof(FireMessagingService),
                            $"Ignoring notification ID {notificationMessage.Id} because the connection response is {connectionResponse}.");
                 }
             }
             else
             {
-                MainActivity.UnityContainer.Resolve<ILogger>().LogMessage(LogLevel.WARNING, Helpers.Constants.MODULE_NAME,
+                MainActivity.UnityContainer.Resolve<ILogger>().LogMessage(LogLevel.Warning, Helpers.Constants.MODULE_NAME,
                     nameof(FireMessagingService), $"'Call' value is null. Returning.");
             }
         }
@@ -260,13 +260,13 @@ namespace DraneTro.Patient.Droid.FirebaseMessaging
         {
             var callManager = MainActivity.UnityContainer.Resolve<ICallManager>();
 
-            // If every tracked call has ended (EndedCompleted, EndedHandled or UserAborted), the
+            // If every tracked call has ended (Disconnected), the
             // dictionary is cleared so that leftover calls do not make the next incoming call look
             // busy.
             if (callManager.Calls?.Count > 0)
             {
 
-                if (callManager.Calls?.Values.All(x => x.CallState == CallState.EndedCompleted || x.CallState == CallState.EndedHandled || x.CallState == CallState.UserAborted) == true)
+                if (callManager.Calls?.Values.All(x => x.CallState == CallState.Disconnected) == true)
                 {
                     callManager.Calls.Clear();
                 }
@@ -280,7 +280,7 @@ namespace DraneTro.Patient.Droid.FirebaseMessaging
             {
                 string callids = string.Join(",", callManager.Calls.Values.Select(x => $"{x.Id} - {x.CallState}"));
 
-                MainActivity.UnityContainer.Resolve<ILogger>().LogMessage(LogLevel.INFO, Helpers.Constants.MODULE_NAME,
+                MainActivity.UnityContainer.Resolve<ILogger>().LogMessage(LogLevel.Information, Helpers.Constants.MODULE_NAME,
                     nameof(FireMessagingService), "Busy call Logs: " + callids);
 
                 SendIncomingCallBusyNotification(notificationMessage);
@@ -299,7 +299,7 @@ namespace DraneTro.Patient.Droid.FirebaseMessaging
 
             var call = new Connectivity.Call(notificationMessage.ConversationId)
             {
-                CallState = CallState.IncomingCallReceived,
+                CallState = CallState.Requested,
                 Source = notificationMessage.SourceId,
                 Destination = notificationMessage.NotificationTargetId,
                 IsSource = false,
@@ -320,7 +320,7 @@ namespace DraneTro.Patient.Droid.FirebaseMessaging
             // it.
             callManager.Calls.Add(call.Id, call);
 
-            call.CallState = CallState.IncomingCallRinging;
+            call.CallState = CallState.RingingOnOtherEnd;
 
             MainActivity.UnityContainer.Resolve<InProgressCallViewModel>().RingForIncomingCallCommand.Execute(call.Id);
 
@@ -386,7 +386,7 @@ namespace DraneTro.Patient.Droid.FirebaseMessaging
             }
             catch (Exception ex)
             {
-                MainActivity.UnityContainer.Resolve<ILogger>().LogException(LogLevel.WARNING, Helpers.Constants.MODULE_NAME,
+                MainActivity.UnityContainer.Resolve<ILogger>().LogException(LogLevel.Warning, Helpers.Constants.MODULE_NAME,
                         "TelecomConnection", ex);
             }
         }
@@ -436,7 +436,7 @@ namespace DraneTro.Patient.Droid.FirebaseMessaging
 
             var busyCall = new Connectivity.Call(notificationMessage.ConversationId)
             {
-                CallState = CallState.IncomingCallReceived,
+                CallState = CallState.Requested,
                 Source = notificationMessage.SourceId,
                 Destination = notificationMessage.NotificationTargetId,
                 IsSource = false,

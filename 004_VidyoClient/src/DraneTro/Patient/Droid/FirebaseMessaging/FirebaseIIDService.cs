@@ -36,11 +36,11 @@ namespace DraneTro.Patient.Droid.FirebaseMessaging
                 // Update the messaging token in the central store.
                 ServiceCall.UpdateMessagingIdInServer(MainActivity.UnityContainer.Resolve<IPlatformSpecificHelper>(), MainActivity.UnityContainer.Resolve<IServiceCall>(), device, refreshedToken);
 
-                MainActivity.UnityContainer.Resolve<ILogger>().LogMessage(LogLevel.DEBUG, Constants.MODULE_NAME, nameof(FirebaseIIDService), "Refreshed token.");
+                MainActivity.UnityContainer.Resolve<ILogger>().LogMessage(LogLevel.Debug, Constants.MODULE_NAME, nameof(FirebaseIIDService), "Refreshed token.");
             }
             catch (Exception ex)
             {
-                MainActivity.UnityContainer.Resolve<ILogger>().LogException(LogLevel.PRODUCTION, Constants.MODULE_NAME, nameof(FirebaseIIDService), ex);
+                MainActivity.UnityContainer.Resolve<ILogger>().LogException(LogLevel.Error, Constants.MODULE_NAME, nameof(FirebaseIIDService), ex);
             }
         }
     }

@@ -146,14 +146,14 @@ namespace DraneTro.Patient.Droid.Helpers
             }
             else
             {
-                _logger.LogMessage(LogLevel.DEBUG, Constants.MODULE_NAME, nameof(PlatformSpecificHelper), "Empty phone number.");
+                _logger.LogMessage(LogLevel.Debug, Constants.MODULE_NAME, nameof(PlatformSpecificHelper), "Empty phone number.");
             }
         }
 
         /// <inheritdoc />
         public void AcceptCall(ICall call)
         {
-            _logger.LogMessage(LogLevel.DEBUG, Constants.MODULE_NAME, nameof(PlatformSpecificHelper), $"Broadcasting call acceptance intent for call id {call?.Id}.");
+            _logger.LogMessage(LogLevel.Debug, Constants.MODULE_NAME, nameof(PlatformSpecificHelper), $"Broadcasting call acceptance intent for call id {call?.Id}.");
 
             // A null call is only logged; otherwise the notification with id 2 is cancelled and
             // nothing is broadcast.
@@ -168,7 +168,7 @@ namespace DraneTro.Patient.Droid.Helpers
         public void RejectCall(ICall call)
         {
             // Unlike AcceptCall, this dereferences the call, so it must not be null.
-            _logger.LogMessage(LogLevel.DEBUG, Constants.MODULE_NAME, nameof(PlatformSpecificHelper), $"Broadcasting call rejection intent for call id {call.Id}.");
+            _logger.LogMessage(LogLevel.Debug, Constants.MODULE_NAME, nameof(PlatformSpecificHelper), $"Broadcasting call rejection intent for call id {call.Id}.");
 
             var intent = new Intent("com.dranetro.patient.INCOMING_CALL_DECLINE");
             intent.SetFlags(ActivityFlags.NoUserAction | ActivityFlags.NewTask | ActivityFlags.ClearTask);
