@@ -2,10 +2,7 @@ using System;
 #if !(__IOS__ && !__UNIFIED__)
 #endif
 using Android.Runtime;
-using Android.Util;
-using Java.IO;
 using Java.Lang;
-using Java.Nio;
 using Object = Java.Lang.Object;
 using String = Java.Lang.String;
 
