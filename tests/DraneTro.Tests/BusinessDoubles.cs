@@ -147,7 +147,7 @@ namespace DraneTro.Tests
         public PatientOTPVerificationRequest OtpRequest;
         public bool IsInitialized => true;
         public Task<HttpStatusCode> CallDisconnected(string conversationId, string deviceId) => Task.FromResult(HttpStatusCode.OK);
-        public Task<Patient> GetPatientDetails(string id, int pageNumber = 1, int itemsPerPage = 0) => Task.FromResult<Patient>(null);
+        public Task<DraneTro.Common.DataModel.Models.Patient> GetPatientDetails(string id, int pageNumber = 1, int itemsPerPage = 0) => Task.FromResult<DraneTro.Common.DataModel.Models.Patient>(null);
         public Task<PatientOTPResponse> GetPatientOTPResponse(string id, string OTPValue) => Task.FromResult(OtpResult);
         public Task<PatientOTPResponse> GetPatientOTPResponseFromRequestObject(PatientOTPVerificationRequest request) { OtpRequest = request; return Task.FromResult(OtpResult); }
         public Task<Provider> GetProviderDetails(string id) => Task.FromResult<Provider>(null);

@@ -1,11 +1,9 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Rg.Plugins.Popup.Extensions;
 using DraneTro.Common.Business.ViewModels;
 using DraneTro.Common.Business.Constants;
 using DraneTro.Common.Business.Interfaces;
 using DraneTro.Common.DataModel;
-using DraneTro.Common.DataModel.Constants;
 using DraneTro.Common.DataModel.Models;
 using Device = DraneTro.Common.DataModel.Models.Device;
 
@@ -59,6 +57,7 @@ namespace DraneTro.Patient.MobileUI.Views {
             if (listView != null) {
                 listView.SelectedItem = null;
             }
+            ViewModel.Navigation.NavigateTo(NavigationView.AppointmentDetails);
         }
 
         #endregion
