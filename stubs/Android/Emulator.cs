@@ -20,17 +20,23 @@ namespace Android
         private static readonly Dictionary<Type, Activity> RunningActivities = new Dictionary<Type, Activity>();
 
         /// <summary>
+        /// The installed app: the assembly its activities, services and receivers are found in.
+        /// </summary>
+        private static Assembly _app;
+
+        /// <summary>
         /// The main thread's looper; activities, receivers and the UI run on it.
         /// </summary>
         internal static MainLooper MainThread { get; } = new MainLooper();
 
         /// <summary>
-        /// Opens the app the way the launcher icon does: the activity marked MainLauncher is
-        /// created with a launcher intent and taken through OnCreate, OnStart and OnResume. An
-        /// instance already open is closed first.
+        /// Installs the app and opens it the way the launcher icon does: the activity marked
+        /// MainLauncher is created with a launcher intent and taken through OnCreate, OnStart and
+        /// OnResume. An instance already open is closed first.
         /// </summary>
-        public static Activity Launch()
+        public static Activity Launch(Assembly app)
         {
+            _app = app;
             var launcherType = AppTypes().First(t => t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true);
             var intent = new Intent(Intent.ActionMain);
             intent.Component = launcherType;
@@ -138,17 +144,7 @@ namespace Android
 
         private static IEnumerable<Type> AppTypes()
         {
-            return AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic).SelectMany(a =>
-            {
-                try
-                {
-                    return a.GetTypes();
-                }
-                catch (ReflectionTypeLoadException e)
-                {
-                    return e.Types.Where(t => t != null);
-                }
-            });
+            return _app.GetTypes();
         }
     }
 

@@ -258,7 +258,7 @@ namespace Xamarin.Forms.Platform.Android
             application.PropertyChanging += OnApplicationChanging;
             application.PropertyChanged += OnApplicationChanged;
             Follow(application.MainPage);
-            application.MainPage?.SendAppearing();
+            Appear(application.MainPage);
         }
 
         private static void OnApplicationChanging(object sender, PropertyChangingEventArgs e)
@@ -274,7 +274,24 @@ namespace Xamarin.Forms.Platform.Android
             if (e.PropertyName == nameof(Application.MainPage))
             {
                 Follow(_application.MainPage);
-                _application.MainPage?.SendAppearing();
+                Appear(_application.MainPage);
+            }
+        }
+
+        /// <summary>
+        /// A page on the screen has a platform: what it asked for before (an alert) goes ahead,
+        /// and it gets Appearing, which a navigation page passes on to its current page.
+        /// </summary>
+        private static void Appear(Page page)
+        {
+            if (page != null)
+            {
+                page.IsPlatformEnabled = true;
+                if (page is NavigationPage navigationPage && navigationPage.CurrentPage != null)
+                {
+                    navigationPage.CurrentPage.IsPlatformEnabled = true;
+                }
+                page.SendAppearing();
             }
         }
 
@@ -303,19 +320,19 @@ namespace Xamarin.Forms.Platform.Android
             {
                 stack[stack.Count - 2].SendDisappearing();
             }
-            e.Page.SendAppearing();
+            Appear(e.Page);
         }
 
         private static void OnPopped(object sender, NavigationEventArgs e)
         {
             e.Page.SendDisappearing();
-            _navigationPage.CurrentPage.SendAppearing();
+            Appear(_navigationPage.CurrentPage);
         }
 
         private static void OnPoppedToRoot(object sender, NavigationEventArgs e)
         {
             ((PoppedToRootEventArgs)e).PoppedPages.LastOrDefault()?.SendDisappearing();
-            _navigationPage.CurrentPage.SendAppearing();
+            Appear(_navigationPage.CurrentPage);
         }
     }
 }

@@ -29,16 +29,18 @@ namespace DraneTro.Common.Business.ViewModels
         private readonly ICallManager _callManager;
         private readonly IVidyoController _vidyoController;
         private readonly IPlatformSpecificHelper _platformSpecificHelper;
+        private readonly IServiceCall _serviceCall;
         private readonly ILogger _logger;
         private bool _isRinging;
         private bool _allowEndCall = true;
         private string _callStatus;
 
-        public InProgressCallViewModel(ICallManager callManager, IVidyoController vidyoController, IPlatformSpecificHelper platformSpecificHelper, ILogger logger)
+        public InProgressCallViewModel(ICallManager callManager, IVidyoController vidyoController, IPlatformSpecificHelper platformSpecificHelper, IServiceCall serviceCall, ILogger logger)
         {
             _callManager = callManager;
             _vidyoController = vidyoController;
             _platformSpecificHelper = platformSpecificHelper;
+            _serviceCall = serviceCall;
             _logger = logger;
 
             RingForIncomingCallCommand = new DelegateCommand(async callId => await RingForIncomingCall((string)callId));
@@ -217,13 +219,19 @@ namespace DraneTro.Common.Business.ViewModels
         }
 
         /// <summary>
-        /// Connects the video of an answered call and turns camera, microphone and speaker on.
+        /// Connects the video of an answered call and turns camera, microphone and speaker on. A
+        /// call the patient placed has no video token from a push, so the patient's is fetched.
         /// </summary>
         public async Task AcceptCall(string callId)
         {
             var call = _callManager.Calls[callId];
             IsRinging = false;
             AllowEndCall = true;
+            if (string.IsNullOrEmpty(call.VideoToken))
+            {
+                call.VideoToken = await _serviceCall.GetVidyoConnectionToken(CurrentDevice.Id);
+            }
+
             await _vidyoController.WaitTillReadyForConnection(ConnectorReadyTimeoutMilliseconds);
             if (!_vidyoController.ConnectToHost(_platformSpecificHelper.GetServerPool(), call.VideoToken, Settings.Name, callId))
             {

@@ -10,8 +10,9 @@ namespace DraneTro.Patient.MobileUI.Helpers
     /// <summary>
     /// Navigates between the views the container holds under their NavigationView name: pushes
     /// them on the app's navigation page, pops them, or makes one the root of a new navigation
-    /// page, and tells the view's view model it was navigated to. All of it runs on the main
-    /// thread.
+    /// page, and tells the view's view model it was navigated to. A view that is not retained in
+    /// the navigation stack leaves it once another view is pushed over it. All of it runs on the
+    /// main thread.
     /// </summary>
     public class NavigationHelper : INavigationHelper
     {
@@ -51,7 +52,7 @@ namespace DraneTro.Patient.MobileUI.Helpers
                 }
                 else
                 {
-                    await Navigation.PushAsync(view);
+                    await Push(view);
                 }
                 return view is IView navigable ? await navigable.ViewModel.OnNavigatedTo() : true;
             });
@@ -62,14 +63,14 @@ namespace DraneTro.Patient.MobileUI.Helpers
             return Device.InvokeOnMainThreadAsync(async () =>
             {
                 var view = ResolveView(navigationView);
-                await Navigation.PushAsync(view);
+                await Push(view);
                 return await ((IView<TParameter>)view).ViewModel.OnNavigatedTo(navigationParameter);
             });
         }
 
         public Task NavigateToView(Page view)
         {
-            return Device.InvokeOnMainThreadAsync(() => Navigation.PushAsync(view));
+            return Device.InvokeOnMainThreadAsync(() => Push(view));
         }
 
         /// <summary>
@@ -77,14 +78,7 @@ namespace DraneTro.Patient.MobileUI.Helpers
         /// </summary>
         public Task RemoveTemporaryScreenFromStack()
         {
-            return Device.InvokeOnMainThreadAsync(() =>
-            {
-                var stack = Navigation.NavigationStack;
-                foreach (var page in stack.Take(stack.Count - 1).Where(p => p is INavigable navigable && !navigable.RetainInNavigationStack).ToList())
-                {
-                    Navigation.RemovePage(page);
-                }
-            });
+            return Device.InvokeOnMainThreadAsync(() => RemoveTemporaryScreens());
         }
 
         public void SetMainPage<TParameter>(NavigationView navigationView, TParameter navigationParameter)
@@ -123,6 +117,31 @@ namespace DraneTro.Patient.MobileUI.Helpers
         {
             var registration = _unityContainer.Registrations.First(r => r.Name == navigationView.ToString() && typeof(INavigable).IsAssignableFrom(r.RegisteredType));
             return (Page)_unityContainer.Resolve(registration.RegisteredType, registration.Name);
+        }
+
+        /// <summary>
+        /// Pushes the view, or makes it the root when the app shows no page yet (a start straight
+        /// into a call).
+        /// </summary>
+        private static async Task Push(Page view)
+        {
+            if (Application.Current.MainPage == null)
+            {
+                SetMainPage(view);
+                return;
+            }
+
+            await Navigation.PushAsync(view);
+            RemoveTemporaryScreens();
+        }
+
+        private static void RemoveTemporaryScreens()
+        {
+            var stack = Navigation.NavigationStack;
+            foreach (var page in stack.Take(stack.Count - 1).Where(p => p is INavigable navigable && !navigable.RetainInNavigationStack).ToList())
+            {
+                Navigation.RemovePage(page);
+            }
         }
 
         private static void SetMainPage(Page view)

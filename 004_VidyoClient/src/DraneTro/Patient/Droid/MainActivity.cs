@@ -28,10 +28,11 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using Unity;
+using Unity.Lifetime;
 using VidyoAPI;
 namespace DraneTro.Patient.Droid
 {
-    [Activity(Label = "Brightpath Care", Icon = "@mipmap/icon", Theme = "@style/MainTheme", MainLauncher = false, ConfigurationChanges = (Android.Content.PM.ConfigChanges.Orientation | Android.Content.PM.ConfigChanges.ScreenSize), ScreenOrientation = ScreenOrientation.Portrait, LaunchMode = Android.Content.PM.LaunchMode.SingleInstance)]
+    [Activity(Label = "Brightpath Care", Icon = "@mipmap/icon", Theme = "@style/MainTheme", MainLauncher = true, ConfigurationChanges = (Android.Content.PM.ConfigChanges.Orientation | Android.Content.PM.ConfigChanges.ScreenSize), ScreenOrientation = ScreenOrientation.Portrait, LaunchMode = Android.Content.PM.LaunchMode.SingleInstance)]
     public class MainActivity : global::Xamarin.Forms.Platform.Android.FormsAppCompatActivity
     {
         /// <summary>
@@ -141,6 +142,7 @@ namespace DraneTro.Patient.Droid
 
                 CreateIncomingCallNotificationChannel();
                 CreateMessageNotificationChannel();
+                RegisterPhoneAccount();
 
                 SetupPlatformSpecificController();
                 RequestPermissionsIfNecessary();
@@ -533,12 +535,12 @@ namespace DraneTro.Patient.Droid
 
         private void SetScreenStateFlags(Screenstate screenStateFlags)
         {
-            this.Window.AddFlags(screenStateFlags);
+            this.Window.AddFlags((WindowManagerFlags)screenStateFlags);
         }
 
         private void ClearScreenStateFlags(Screenstate screenStateFlags)
         {
-            this.Window.ClearFlags(screenStateFlags);
+            this.Window.ClearFlags((WindowManagerFlags)screenStateFlags);
         }
 
         private async Task<ICall> PlaceCall((string destination, string destinationName, bool isVideoCall) recipientDetails)

@@ -24,6 +24,7 @@ namespace DraneTro.Patient.Droid.Connectivity
         public Call(TelecomConnection telecomConnection)
         {
             _telecomConnection = telecomConnection;
+            Id = telecomConnection.Id;
         }
 
         public Call(string id)

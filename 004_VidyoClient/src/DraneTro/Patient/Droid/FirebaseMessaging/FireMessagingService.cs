@@ -15,7 +15,7 @@ using DraneTro.Patient.Droid.Helpers;
 using DraneTro.Common.Business.ViewModels;
 using Android.Media;
 using AndroidX.Core.App;
-using Plugin.InputKit.Shared.Controls;
+using Unity;
 
 namespace DraneTro.Patient.Droid.FirebaseMessaging
 {

@@ -2,6 +2,7 @@ using System;
 using Android.App;
 using Firebase.Iid;
 using DraneTro.Common.Business.Constants;
+using DraneTro.Common.Business.Controllers;
 using DraneTro.Common.Business.Helpers;
 using DraneTro.Common.Business.Interfaces;
 using DraneTro.Common.DataModel.Models;
@@ -10,6 +11,8 @@ using Unity;
 
 namespace DraneTro.Patient.Droid.FirebaseMessaging
 {
+    using Constants = DraneTro.Patient.Droid.Helpers.Constants;
+
     /// <inheritdoc />
     [IntentFilter(new[]
         {

@@ -25,6 +25,10 @@ namespace DraneTro.Patient.Droid.Helpers
         private const string AUTHENTICATION_GUID = "AuthenticationGuid";
         private const string MESSAGING_ID = "MessagingId";
         private const string HAS_ACCEPTED_TERMS = "HasAcceptedTerms";
+        private const string ACCESS_TOKEN = "AccessToken";
+        private const string REFRESH_TOKEN = "RefreshToken";
+        private const string ACCESS_TOKEN_EXPIRY_TIME = "AccessTokenExpiryTime";
+        private const string ACCESS_TOKEN_CREATION_DATE = "AccessTokenCreationDate";
         private static readonly Version _applicationVersion;
 
         #endregion
@@ -120,7 +124,7 @@ namespace DraneTro.Patient.Droid.Helpers
         public bool IsUIInitialized => Xamarin.Forms.Forms.IsInitialized;
 
         /// <inheritdoc />
-        public Func<(string username, string password, bool auto), Task<ICall>> PlaceCall
+        public Func<(string token, string displayName, bool allowVideo), Task<ICall>> PlaceCall
             { get; set; }
 
         /// <inheritdoc />
@@ -207,6 +211,30 @@ namespace DraneTro.Patient.Droid.Helpers
 
         /// <inheritdoc />
         public Version ApplicationVersion => _applicationVersion;
+
+        /// <inheritdoc />
+        public string GetAccessToken() => AppSettings.GetValueOrDefault(ACCESS_TOKEN, string.Empty, null);
+
+        /// <inheritdoc />
+        public string GetRefreshToken() => AppSettings.GetValueOrDefault(REFRESH_TOKEN, string.Empty, null);
+
+        /// <inheritdoc />
+        public int GetAccessTokenExpiryTime() => AppSettings.GetValueOrDefault(ACCESS_TOKEN_EXPIRY_TIME, 0, null);
+
+        /// <inheritdoc />
+        public DateTime GetAccessTokenCreationDate() => AppSettings.GetValueOrDefault(ACCESS_TOKEN_CREATION_DATE, DateTime.MinValue, null);
+
+        /// <inheritdoc />
+        public void StoreAccessToken(string accessToken) => AppSettings.AddOrUpdateValue(ACCESS_TOKEN, accessToken, null);
+
+        /// <inheritdoc />
+        public void StoreRefreshToken(string refreshToken) => AppSettings.AddOrUpdateValue(REFRESH_TOKEN, refreshToken, null);
+
+        /// <inheritdoc />
+        public void StoreAccessTokenExpiryTime(int accessTokenExpiryTime) => AppSettings.AddOrUpdateValue(ACCESS_TOKEN_EXPIRY_TIME, accessTokenExpiryTime, null);
+
+        /// <inheritdoc />
+        public void StoreAccessTokenCreationDate(DateTime accessTokenCreationDate) => AppSettings.AddOrUpdateValue(ACCESS_TOKEN_CREATION_DATE, accessTokenCreationDate, null);
 
         #endregion
 
