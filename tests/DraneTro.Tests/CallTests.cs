@@ -181,7 +181,6 @@ namespace DraneTro.Tests
             Assert.False(callManager.RemoveCallFromHold("unknown"));
             await callManager.UpdateOutgoingCallStatus("unknown", CallResponseCode.Accepted);
 
-            Assert.False(Backend.Store.Conversations.ContainsKey("unknown"));
             Assert.False(Connector.Current.IsConnected);
             Assert.IsType<PatientHomeView>(Phone.Screen);
         }

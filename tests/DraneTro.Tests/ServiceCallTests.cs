@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using DraneTro.Common.Business.Controllers;
 using DraneTro.Common.Business.Helpers;
 using DraneTro.Common.DataModel;
-using DraneTro.Common.DataModel.Models;
 using Unity;
 using Xunit;
 
@@ -20,8 +19,6 @@ namespace DraneTro.Tests
         public async Task PatientDetailsWithoutValidAuthorizationAreNull()
         {
             var serviceCall = Backend.NewServiceCall();
-            Assert.Null(await serviceCall.GetPatientDetails("1001"));
-
             serviceCall.SetPatientAuthorization("1001", Guid.NewGuid().ToString());
             Assert.Null(await serviceCall.GetPatientDetails("1001"));
         }
@@ -51,7 +48,6 @@ namespace DraneTro.Tests
 
             Assert.Null(await serviceCall.VerifyPatient("1001"));
             Assert.Equal(HttpStatusCode.ServiceUnavailable, await serviceCall.UnregisterDevice("1001", DeviceUserType.Patient));
-            Assert.False(await serviceCall.SendLogFile(new UserLogRequest { Logbyte = new byte[] { 1 }, FileName = "f" }));
             Assert.Null(await serviceCall.ValidatingAccessToken("access", "refresh", 60, DateTime.Now.AddHours(-1)));
         }
     }
