@@ -1,6 +1,9 @@
+using System;
+using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using Android;
+using DraneTro.Common.Business.Helpers;
 using DraneTro.Common.Business.Interfaces;
 using DraneTro.Common.Business.ViewModels;
 using Device = DraneTro.Common.DataModel.Models.Device;
@@ -87,6 +90,16 @@ namespace DraneTro.Tests
             await Phone.OpenSignedIn("1002");
 
             await Phone.Until(() => Backend.Store.LogFiles.Any(file => file.StartsWith("1002_")), "the log upload");
+
+            // Deleting a temporary file leaves the other files in the temporary folder.
+            var deleted = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".zip");
+            var kept = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".zip");
+            File.WriteAllText(deleted, "logs");
+            File.WriteAllText(kept, "logs");
+            Assert.True(((Logger)Phone.Resolve<ILogger>()).DeleteFile(deleted));
+            Assert.False(File.Exists(deleted));
+            Assert.True(File.Exists(kept));
+            File.Delete(kept);
         }
 
         [Fact]

@@ -40,7 +40,7 @@ namespace DraneTro.Common.Business.Constants
             {CallState.Requested, "Connecting to {0}."},
             {CallState.RingingOnOtherEnd, "{0}'s phone is ringing."},
             {CallState.Declined, "{0} has declined your call request."},
-            {CallState.Busy, "{0} has declined your call request."},
+            {CallState.Busy, "{0} is busy with another call."},
             {CallState.Accepted, "Connected to {0}"},
             {CallState.Failed, "Connection failed. Please wait for connection request."},
             {CallState.NoAnswer, "No Answer. Please try later."},

@@ -624,7 +624,6 @@ namespace DraneTro.Common.Business.Controllers
             var patientDeviceUserType = DeviceUserType.Patient;
             var providerDeviceUserType = DeviceUserType.Provider;
 
-            incomingCall.CallState = CallState.RingingOnOtherEnd;
             var target = incomingCall.Target;
             var source = incomingCall.Source;
 

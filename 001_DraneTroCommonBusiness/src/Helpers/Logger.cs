@@ -9,8 +9,9 @@ using Unity;
 namespace DraneTro.Common.Business.Helpers
 {
     /// <summary>
-    /// Appends timestamped lines to one file per instance under MyDocuments/logs. The lock is
-    /// static, so all instances take turns on file access.
+    /// Appends timestamped lines to a file under MyDocuments/logs named by the instance's start
+    /// time; instances started in the same second share it. The lock is static, so all instances
+    /// take turns on file access.
     /// </summary>
     public class Logger : ILogger
     {
@@ -47,8 +48,8 @@ namespace DraneTro.Common.Business.Helpers
             if (!File.Exists(logFilePath))
             {
                 Directory.CreateDirectory(basePath);
-                _logFilePath = logFilePath;
             }
+            _logFilePath = logFilePath;
         }
 
         public void ClearLogs()
@@ -72,17 +73,7 @@ namespace DraneTro.Common.Business.Helpers
         {
             try
             {
-                string tempDirectory = System.IO.Path.GetTempPath();
-
-                if (Directory.Exists(tempDirectory))
-                {
-                    Directory.Delete(tempDirectory, true);
-                }
-
-                if (!Directory.Exists(tempDirectory))
-                {
-                    Directory.CreateDirectory(tempDirectory);
-                }
+                File.Delete(filePath);
                 return true;
             }
             catch (Exception ex)
