@@ -231,7 +231,7 @@ namespace DraneTro.Tests
         }
 
         [Fact]
-        public async Task AnUnansweredIncomingConnectionTimesOut()
+        public async Task AnIncomingConnectionOutlastsHoldAndTimesOutUnanswered()
         {
             await Phone.OpenSignedIn("1001");
             var push = await Backend.ProviderCall("1001");
@@ -243,6 +243,10 @@ namespace DraneTro.Tests
             var connection = new TelecomConnectionService().OnCreateIncomingConnection(handle, new ConnectionRequest(handle, null, extras, VideoProfileState.Bidirectional));
 
             Assert.Equal("Bluebird Clinic", connection.CallerDisplayName);
+            Assert.Equal(CallState.RingingOnOtherEnd, Phone.CallManager.Calls[message.ConversationId].CallState);
+            connection.OnHold();
+            connection.OnUnhold();
+            Emulator.RunOnMainThread(() => { });
             Assert.Equal(CallState.RingingOnOtherEnd, Phone.CallManager.Calls[message.ConversationId].CallState);
             await Task.Delay(61000);
             await Phone.Until(() => Backend.Events(message.ConversationId).Contains("response NoAnswer"), "no answer at the server");

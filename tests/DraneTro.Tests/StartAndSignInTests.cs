@@ -1,7 +1,11 @@
 using System.Threading.Tasks;
+using Android;
+using Android.App;
+using Android.Content;
 using DraneTro.Common.Business.Interfaces;
 using DraneTro.Common.Business.ViewModels;
 using DraneTro.Common.DataModel.Models;
+using DraneTro.Patient.Droid;
 using DraneTro.Patient.MobileUI.Views;
 using Xunit;
 
@@ -10,10 +14,17 @@ namespace DraneTro.Tests
     public class StartAndSignInTests
     {
         [Fact]
-        public void TheStartScreenFollowsTheStoredState()
+        public async Task TheStartScreenFollowsTheStoredState()
         {
             Phone.Open(hasAgreedToTerms: false);
             Assert.IsType<TermsView>(Phone.Screen);
+
+            // Tapping a message notification opens the app with the message's data as extras.
+            var closedApp = Xamarin.Forms.Application.Current;
+            Emulator.PressBack();
+            var intent = new Intent(Intent.ActionMain).SetClass(Application.Context, typeof(MainActivity)).PutExtra("MessageType", "1");
+            PendingIntent.GetActivity(Application.Context, 0, intent, 0).Send();
+            await Phone.Until(() => Xamarin.Forms.Application.Current != closedApp && Phone.Screen is TermsView, "the app opened from the notification");
 
             Phone.Open(loginId: "1001");
             Assert.IsType<PatientLoginView>(Phone.Screen);

@@ -208,8 +208,9 @@ LocalcameratradeoffprofileLow = 2,
     // ownership of other.
     objPtr = VidyoLocalCameraConstructCopyNative(other);
     // The handle's IntPtr is stored as native user data so that static callbacks can cast it back
-    // to this wrapper.
-    VidyoLocalCameraSetUserDataNative(objPtr, GCHandle.ToIntPtr(GCHandle.Alloc(this, GCHandleType.Normal)));
+    // to this wrapper. The handle is weak, so it does not keep the wrapper from its finalizer, and
+    // Dispose frees it.
+    VidyoLocalCameraSetUserDataNative(objPtr, GCHandle.ToIntPtr(GCHandle.Alloc(this, GCHandleType.Weak)));
   }
   ~LocalCamera() {
     Dispose(false);
@@ -225,8 +226,9 @@ LocalcameratradeoffprofileLow = 2,
       // A zero pointer means there is no native object, so there is nothing to destroy.
       if(objPtr != (IntPtr) 0)
       {
-      // User data is cleared before the destruct call, so a later lookup on this pointer sees zero
-      // instead of a handle to this wrapper.
+      // User data is freed and cleared before the destruct call, so a later lookup on this pointer
+      // sees zero instead of a handle to this wrapper.
+      GCHandle.FromIntPtr(VidyoLocalCameraGetUserDataNative(objPtr)).Free();
       VidyoLocalCameraSetUserDataNative(objPtr, IntPtr.Zero);
       VidyoLocalCameraDestructNative(objPtr);
       }

@@ -35,8 +35,9 @@ namespace VidyoClient {
       this.objPtr = VidyoRoomConstructCopyNative(other);
       // A GCHandle to this wrapper is stored as native user data. Code that starts from a native
       // pointer, as GetUser does for User, can then find the existing managed object instead of
-      // creating a second one.
-      VidyoRoomSetUserDataNative(this.objPtr, GCHandle.ToIntPtr(GCHandle.Alloc(this)));
+      // creating a second one. The handle is weak, so the finalizer can still run, and Dispose
+      // frees it.
+      VidyoRoomSetUserDataNative(this.objPtr, GCHandle.ToIntPtr(GCHandle.Alloc(this, GCHandleType.Weak)));
 
       // Each delegate is kept in a field for as long as native code holds its function pointer. A
       // delegate held only in a local could be collected while native code still calls it.
@@ -69,8 +70,9 @@ namespace VidyoClient {
     public void Dispose(bool disposing) {
       if(!this.disposed) {
         if (this.objPtr != IntPtr.Zero) {
-          // User data is cleared before the native object is destroyed. Anything that reads it
-          // afterwards then finds zero instead of a handle to this wrapper.
+          // User data is freed and cleared before the native object is destroyed. Anything that
+          // reads it afterwards then finds zero instead of a handle to this wrapper.
+          GCHandle.FromIntPtr(VidyoRoomGetUserDataNative(this.objPtr)).Free();
           VidyoRoomSetUserDataNative(this.objPtr, IntPtr.Zero);
           VidyoRoomDestructNative(this.objPtr);
         }
@@ -503,8 +505,10 @@ namespace VidyoClient {
           i++;
       }
       VidyoRoomInviteNSetuserIdsArrayNative(in_userIds, in_userIds_array, i);
-      // Only the pointer array is freed at this point. The per-item string buffers written above
-      // are not released here.
+      // The per-item string buffers written above are freed, then the pointer array.
+      for (int j = 0; j < i; j++) {
+          Marshal.FreeHGlobal(Marshal.ReadIntPtr(in_userIds_array + j*Marshal.SizeOf(typeof(IntPtr))));
+      }
       Marshal.FreeHGlobal(in_userIds_array);
       bool returnValue = VidyoRoomInviteNNative(this.objPtr,(((in_userIds == null) ? System.IntPtr.Zero : in_userIds) == System.IntPtr.Zero) ? System.IntPtr.Zero : in_userIds,in_message, _mOnInviteResult);
       Marshal.FreeHGlobal(in_message);

@@ -314,7 +314,7 @@ namespace VidyoClient {
 			{
 				VidyoGenerationDiffSetnewIndexNative( objPtr , newIndex );
 					VidyoGenerationDiffSetoldIndexNative( objPtr , oldIndex );
-					VidyoGenerationDiffSetparticipantNative( objPtr , participant.GetObjectPtr() );
+					VidyoGenerationDiffSetparticipantNative( objPtr , ( participant == null ) ? System.IntPtr.Zero : participant.GetObjectPtr() );
 				return objPtr;
 			}
 

@@ -161,9 +161,10 @@ namespace DraneTro.Patient.Droid
             }
             catch (Exception exception)
             {
-                // Any startup failure is only logged at fatal level; the activity stays open in
-                // whatever state it reached.
+                // Any startup failure is logged at fatal level and the activity finishes, rather
+                // than staying open half-initialised.
                 _logger.LogException(Common.Business.Constants.LogLevel.Fatal, Helpers.Constants.MODULE_NAME, nameof(MainActivity), exception);
+                Finish();
             }
 
         }
@@ -328,9 +329,9 @@ namespace DraneTro.Patient.Droid
 
                 }
 
-                // connectionGuid may be null when the extra is absent, and ContainsKey on a
-                // dictionary throws for a null key.
-                if (callManager.Calls.ContainsKey(connectionGuid))
+                // connectionGuid is null when the extra is absent, e.g. when a message
+                // notification opens the app, and ContainsKey throws for a null key.
+                if (connectionGuid != null && callManager.Calls.ContainsKey(connectionGuid))
                 {
                     callManager.CurrentCall = callManager.Calls[connectionGuid];
                     platformSpecificHelper.CallAction = GetCallActionFromIntentAction(Intent.Action);

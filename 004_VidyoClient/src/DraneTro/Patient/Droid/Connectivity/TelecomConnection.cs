@@ -76,8 +76,9 @@ namespace DraneTro.Patient.Droid.Connectivity
         }
 
         /// <summary>
-        /// The disconnect, hold and unhold actions are not in the receiver's filter, yet they are
-        /// sent through the reject pending intent, which already carries the decline action.
+        /// The disconnect, hold and unhold actions are not in the receiver's filter. Disconnect is
+        /// sent through the reject pending intent, which already carries the decline action; hold
+        /// and unhold are broadcast with their own actions, which the receiver leaves alone.
         /// </summary>
         public override void OnDisconnect()
         {
@@ -105,7 +106,7 @@ namespace DraneTro.Patient.Droid.Connectivity
                 declineCallIntent.SetClass(Context, typeof(IncomingCallBroadcastReceiver));
                 declineCallIntent.PutExtra("ConnectionGuid", Id);
                 declineCallIntent.PutExtra("CallIntents", IncomingCallPutOnHoldIntent);
-                GetRejectCallIntent().Send(Context, Result.Ok, declineCallIntent);
+                PendingIntent.GetBroadcast(Context, new Random().Next(), declineCallIntent, PendingIntentFlags.OneShot).Send();
             }
             catch (Exception e)
             {
@@ -122,7 +123,7 @@ namespace DraneTro.Patient.Droid.Connectivity
                 declineCallIntent.SetClass(Context, typeof(IncomingCallBroadcastReceiver));
                 declineCallIntent.PutExtra("ConnectionGuid", Id);
                 declineCallIntent.PutExtra("CallIntents", IncomingCallRemoveFromHoldIntent);
-                GetRejectCallIntent().Send(Context, Result.Ok, declineCallIntent);
+                PendingIntent.GetBroadcast(Context, new Random().Next(), declineCallIntent, PendingIntentFlags.OneShot).Send();
             }
             catch (Exception e)
             {

@@ -373,9 +373,8 @@ namespace DraneTro.Patient.Droid.FirebaseMessaging
                 }
 
                 var notification = builder.Build();
-                // Assigning Flags replaces every flag that Build set, including the ongoing flag,
-                // and leaves only NoClear.
-                notification.Flags = NotificationFlags.NoClear;
+                // NoClear is added to the flags that Build set, including the ongoing flag.
+                notification.Flags |= NotificationFlags.NoClear;
 
                 var manager = (NotificationManager)GetSystemService(NotificationService);
 

@@ -145,6 +145,8 @@ namespace DraneTro.Patient.Droid.Helpers
                 // ActionDial opens the dialer with the number filled in and leaves placing the
                 // call to the user.
                 var intent = new Intent(Intent.ActionDial, uri);
+                // The application context has no task of its own to start the dialer in.
+                intent.SetFlags(ActivityFlags.NewTask);
 
                 Application.Context.StartActivity(intent);
             }
