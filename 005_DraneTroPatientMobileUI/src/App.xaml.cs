@@ -182,8 +182,9 @@ namespace DraneTro.Patient.MobileUI
             {
                 OnResumeHandler?.Invoke(null, new EventArgs());
                 // Only pop when this class pushed the overlay and the popup stack is non-empty.
-                // Otherwise some other popup on top would be removed.
-                if (!Common.Business.Helpers.Constants.IS_CAll_ANSWERED && PopupNavigation.Instance.PopupStack.Count > 0 && IsOverlayVisible)
+                // Otherwise some other popup on top would be removed. A call answered while
+                // asleep doesn't keep the overlay over it.
+                if (PopupNavigation.Instance.PopupStack.Count > 0 && IsOverlayVisible)
                 {
                     // The flag is cleared before awaiting for the same reason as in OnSleep, so
                     // overlapping resumes pop only once.
