@@ -164,7 +164,7 @@ namespace DraneTro.Patient.MobileUI
                 OnSleepHandler?.Invoke(null, new EventArgs());
                 // The privacy overlay is pushed at most once per sleep, and never while a call is
                 // answered, so an active video call stays visible in the background.
-                if (!IsOverlayVisible && !Common.Business.Helpers.Constants.IS_CAll_ANSWERED)
+                if (!IsOverlayVisible && !Common.Business.Helpers.Constants.IS_CALL_ANSWERED)
                 {
                     // The flag is set before the await, so a second OnSleep that arrives while the
                     // push is still running does not stack another overlay.

@@ -330,7 +330,7 @@ namespace DraneTro.Common.Business.Controllers
             ICall call = Calls[callGuid];
             /* update service */
             CallResponse connectionResponse = null;
-            var disconnectCode = GetCallResposeFromCallState(call);
+            var disconnectCode = GetCallResponseFromCallState(call);
             var isPatientAlreadyDisconnected = call.CallState == CallState.Disconnected;
             // The state is read into disconnectCode and isPatientAlreadyDisconnected before being
             // overwritten with CLOSED, so both still reflect the state the call was in before this
@@ -411,7 +411,7 @@ namespace DraneTro.Common.Business.Controllers
         /// PATIENT_DISCONNECTED. Any other state, including BUSY and IN_CALL, falls to
         /// PATIENT_DISCONNECTED as well.
         /// </summary>
-        private CallResponseCode GetCallResposeFromCallState(ICall call)
+        private CallResponseCode GetCallResponseFromCallState(ICall call)
         {
             if (!Constants.Settings.IsProvider )
             {
@@ -554,7 +554,7 @@ namespace DraneTro.Common.Business.Controllers
             return result == HttpStatusCode.OK;
         }
 
-        public async Task<bool> IncomingCallAnswer(string callGuid, string targetPlaform, string sourcePlatform,
+        public async Task<bool> IncomingCallAnswer(string callGuid, string targetPlatform, string sourcePlatform,
             string sourceMessagingId)
         {
             this._logger.LogMessage(Constants.LogLevel.Debug, Helpers.Constants.MODULE_NAME, nameof(CallManager),

@@ -4,7 +4,7 @@ namespace DraneTro.Common.Business.Helpers
 {
     public static class Constants
     {
-        public static bool IS_CAll_ANSWERED = false;
+        public static bool IS_CALL_ANSWERED = false;
 
         public const string LOG_FOLDER_NAME = "logs";
 
@@ -19,7 +19,7 @@ namespace DraneTro.Common.Business.Helpers
 
         public static bool IsRingtonePlaying { get; set; }
 
-        public static bool IsIncommingCallPageAppeared { get; set; }
+        public static bool IsIncomingCallPageAppeared { get; set; }
 
         /// <summary>
         /// True only for one or more digits, so an empty string gives false. \d also accepts

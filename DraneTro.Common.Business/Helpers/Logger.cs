@@ -27,13 +27,13 @@ namespace DraneTro.Common.Business.Helpers
         public void LogException(LogLevel logLevel, string hostName, string module, Exception exception)
         {
             var evt = $"[{DateTimeOffset.Now}] : {logLevel} : [{hostName};{module}] : Exception \"{exception.Message}\". Stacktrace:{Environment.NewLine}{exception.StackTrace}";
-            SaveLogTofile(evt);
+            SaveLogToFile(evt);
         }
 
         public void LogMessage(LogLevel logLevel, string hostName, string module, string message)
         {
             var evt = $"[{DateTimeOffset.Now}] : {logLevel} : [{hostName};{module}] : {message}";
-            SaveLogTofile(evt);
+            SaveLogToFile(evt);
         }
 
         /// <summary>
@@ -86,7 +86,7 @@ namespace DraneTro.Common.Business.Helpers
         /// <summary>
         /// Write failures go only to debug output, so logging never throws into the caller.
         /// </summary>
-        private void SaveLogTofile(string text)
+        private void SaveLogToFile(string text)
         {
             try
             {

@@ -21,7 +21,7 @@ namespace DraneTro.Common.Business.Interfaces
         string SourceMessageId { get; set; }
         string TargetPlatform { get; set; }
         string RemoteNotificationId { get; set; }
-        Device DeviceDetals { get; set; }
+        Device DeviceDetails { get; set; }
         string VideoToken { get; set; }
         string Destination { get; set; }
         bool HasVideo { get; set; }

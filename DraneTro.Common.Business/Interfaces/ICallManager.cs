@@ -34,10 +34,10 @@ namespace DraneTro.Common.Business.Interfaces
         Task UpdateOutgoingCallStatus(string callGuid, CallResponseCode connectionResponse);
 
         /// <summary>
-        /// targetPlaform and sourcePlatform are both strings; pass them by name so they cannot be
+        /// targetPlatform and sourcePlatform are both strings; pass them by name so they cannot be
         /// swapped unnoticed.
         /// </summary>
-        Task<bool> IncomingCallAnswer(string callGuid, string targetPlaform, string sourcePlatform, string sourceMessagingId);
+        Task<bool> IncomingCallAnswer(string callGuid, string targetPlatform, string sourcePlatform, string sourceMessagingId);
 
         /// <summary>
         /// Takes the call object itself, unlike the other IncomingCall methods, which take a

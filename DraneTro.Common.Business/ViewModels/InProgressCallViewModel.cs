@@ -240,7 +240,7 @@ namespace DraneTro.Common.Business.ViewModels
                 return;
             }
 
-            Helpers.Constants.IS_CAll_ANSWERED = true;
+            Helpers.Constants.IS_CALL_ANSWERED = true;
             _callManager.IsCameraOn = true;
             _callManager.IsMicrophoneOn = true;
             _callManager.IsSpeakerOn = true;
@@ -264,7 +264,7 @@ namespace DraneTro.Common.Business.ViewModels
             }
 
             await _vidyoController.Disconnect();
-            Helpers.Constants.IS_CAll_ANSWERED = false;
+            Helpers.Constants.IS_CALL_ANSWERED = false;
             IsFirstNavigation = true;
             IsRinging = false;
             await Navigation.PopPage(CurrentDevice);

@@ -43,7 +43,7 @@ namespace DraneTro.Common.Business.ViewModels
             // Starts with an empty values object so the six fields have something to bind to and
             // the empty check in the command can read them.
             PatientOTPValues = new PatientOtpValues();
-            OTPVerifyCommand = new DelegateCommand(async () => await OTPVerifyCommandExcute());
+            OTPVerifyCommand = new DelegateCommand(async () => await OTPVerifyCommandExecute());
         }
         #endregion
 
@@ -112,7 +112,7 @@ namespace DraneTro.Common.Business.ViewModels
         #endregion
 
         #region Methods
-        private async Task OTPVerifyCommandExcute()
+        private async Task OTPVerifyCommandExecute()
         {
             try
             {

@@ -73,7 +73,7 @@ namespace DraneTro.Patient.Droid.Connectivity
 
         public string RemoteNotificationId { get; set; }
 
-        public Device DeviceDetals { get; set; }
+        public Device DeviceDetails { get; set; }
 
         public string TargetMessageId { get; set; }
 

@@ -129,7 +129,7 @@ namespace DraneTro.Tests
             CallManager.Calls.Clear();
             CallManager.CurrentCall = null;
             InProgressCallViewModel.IsFirstNavigation = true;
-            Constants.IS_CAll_ANSWERED = false;
+            Constants.IS_CALL_ANSWERED = false;
             VidyoClient.Connector.Current?.Disconnect();
             Xamarin.Essentials.Network.IsConnected = true;
             lock (Alerts)
