@@ -75,10 +75,10 @@ namespace DraneTro.Common.Business.Controllers
         {
             string timeZone = string.Empty;
 
-            string utcOffset = DateTime.Now.IsDaylightSavingTime() ? TimeZoneInfo.Local.DaylightName
+            string abbreviation = DateTime.Now.IsDaylightSavingTime() ? TimeZoneInfo.Local.DaylightName
                 : TimeZoneInfo.Local.StandardName;
 
-            switch (utcOffset)
+            switch (abbreviation)
             {
                 case "IST":
                     timeZone = "India Standard Time";

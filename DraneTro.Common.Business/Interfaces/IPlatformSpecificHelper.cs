@@ -23,10 +23,10 @@ namespace DraneTro.Common.Business.Interfaces
         void InvokePhoneDialer(string phoneNumber);
 
         /// <summary>
-        /// A delegate property taking a named tuple. Invoke it as PlaceCall((token, name, true))
+        /// A delegate property taking a named tuple. Invoke it as PlaceCall((destination, name, true))
         /// and await the resulting ICall.
         /// </summary>
-        Func<(string token, string displayName, bool allowVideo), Task<ICall>> PlaceCall { get; }
+        Func<(string destination, string displayName, bool allowVideo), Task<ICall>> PlaceCall { get; }
 
         void AcceptCall(ICall call);
 

@@ -124,7 +124,7 @@ namespace DraneTro.Patient.Droid.Helpers
         public bool IsUIInitialized => Xamarin.Forms.Forms.IsInitialized;
 
         /// <inheritdoc />
-        public Func<(string token, string displayName, bool allowVideo), Task<ICall>> PlaceCall
+        public Func<(string destination, string displayName, bool allowVideo), Task<ICall>> PlaceCall
             { get; set; }
 
         /// <inheritdoc />
