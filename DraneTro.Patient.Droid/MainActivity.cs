@@ -203,7 +203,7 @@ namespace DraneTro.Patient.Droid
             {
                 logger.LogMessage(Common.Business.Constants.LogLevel.Error, Helpers.Constants.MODULE_NAME, nameof(MainActivity), message: $"Inner exception {i++}");
                 if (logger != null)
-                    logger.LogException(Common.Business.Constants.LogLevel.Error, Helpers.Constants.MODULE_NAME, nameof(MainActivity), exceptions as Exception);
+                    logger.LogException(Common.Business.Constants.LogLevel.Error, Helpers.Constants.MODULE_NAME, nameof(MainActivity), exceptions);
             }
         }
 
@@ -216,7 +216,7 @@ namespace DraneTro.Patient.Droid
 
             Exception exception = e.ExceptionObject as Exception;
             if (exception != null)
-                logger.LogException(Common.Business.Constants.LogLevel.Error, Helpers.Constants.MODULE_NAME, nameof(MainActivity), exception as Exception);
+                logger.LogException(Common.Business.Constants.LogLevel.Error, Helpers.Constants.MODULE_NAME, nameof(MainActivity), exception);
         }
 
         private void RequestPermissionsIfNecessary()
@@ -464,7 +464,7 @@ namespace DraneTro.Patient.Droid
             int resultCode = Android.Gms.Common.GoogleApiAvailability.Instance.IsGooglePlayServicesAvailable(this);
             // When Play Services are missing or out of date the activity finishes, because push
             // messaging depends on them.
-            if (resultCode != (int)Android.Gms.Common.ConnectionResult.Success)
+            if (resultCode != Android.Gms.Common.ConnectionResult.Success)
             {
                 Finish();
                 return false;
@@ -565,7 +565,7 @@ namespace DraneTro.Patient.Droid
             manager.PlaceCall(uri, extras);
 
             var callManager = UnityContainer.Resolve<ICallManager>();
-            var call = await Task.Run(async () =>
+            return await Task.Run(async () =>
               {
                   var counter = 0;
 
@@ -581,9 +581,6 @@ namespace DraneTro.Patient.Droid
                   // with no match it yields the default pair, so the returned call is null.
                   return callManager.Calls.SingleOrDefault(a => a.Value.Destination == recipientDetails.destination).Value;
               });
-
-            return call;
-
         }
 
     }

@@ -58,9 +58,7 @@ namespace DraneTro.Patient.MobileUI
                 serviceCall.SetPatientAuthorization(currentDevice.Id, currentDevice.AuthenticationId);
             }
 
-            NavigationHelper helper = (NavigationHelper)_unityContainer.Resolve<INavigationHelper>();
-
-            _navigationHelper = helper;
+            _navigationHelper = _unityContainer.Resolve<INavigationHelper>();
             // This captures the context of the thread building App, so later resolutions can post
             // back to it.
             unityContainer.RegisterInstance(SynchronizationContext.Current);
@@ -120,13 +118,13 @@ namespace DraneTro.Patient.MobileUI
             {
                 // Login is shown when there is no login id or the device is not OTP-authenticated.
                 // Home requires both.
-                PatientLoginView patientLoginView = _unityContainer.Resolve<PatientLoginView>() as PatientLoginView;
+                PatientLoginView patientLoginView = _unityContainer.Resolve<PatientLoginView>();
                 MainPage = new NavigationPage(patientLoginView)
                 {
                     BarBackgroundColor = (Color)Current.Resources["AccentColor"],
                     BarTextColor = (Color)Current.Resources["WhiteTextColor"]
                 };
-                (patientLoginView.ViewModel as INavigationAware).OnNavigatedTo();
+                patientLoginView.ViewModel.OnNavigatedTo();
             }
             else
             {

@@ -100,7 +100,7 @@ namespace DraneTro.Patient.Droid.Connectivity
         {
             var notificationManager = (NotificationManager) context.GetSystemService(Context.NotificationService);
 
-            notificationManager.Cancel((int) Keys.NotificationID);
+            notificationManager.Cancel(Keys.NotificationID);
         }
 
         // Fixed request code with flags 0, so repeated calls reuse the same pending intent entry

@@ -200,7 +200,7 @@ namespace DraneTro.Patient.Droid.Connectivity
                 var notificationManager = (NotificationManager)Context.GetSystemService(Context.NotificationService);
                 // Posted under the same id that DismissNotification cancels, so only one
                 // incoming-call notification exists at a time.
-                notificationManager.Notify((int) Keys.NotificationID, notification);
+                notificationManager.Notify(Keys.NotificationID, notification);
 
                 base.OnShowIncomingCallUi();
             }
