@@ -88,7 +88,7 @@ namespace DraneTro.Patient.Droid
             UnityContainer.RegisterSingleton<InProgressCallViewModel>();
             // The container registers itself so views and helpers can resolve it as a dependency.
             UnityContainer.RegisterInstance(UnityContainer, new ContainerControlledLifetimeManager());
-            UnityContainer.RegisterSingleton<Device>("CurrentDevice");
+            UnityContainer.RegisterSingleton<Device>(Keys.CurrentDevice);
 
             // The component name must name the connection service class and package exactly, or
             // the telecom system cannot bind to it; the same handle is resolved for registration
@@ -292,7 +292,7 @@ namespace DraneTro.Patient.Droid
         private void SetupPlatformSpecificController()
         {
             PlatformSpecificHelper platformSpecificHelper = (PlatformSpecificHelper)UnityContainer.Resolve<IPlatformSpecificHelper>();
-            Device device = UnityContainer.Resolve<Device>("CurrentDevice");
+            Device device = UnityContainer.Resolve<Device>(Keys.CurrentDevice);
             ICallManager callManager = UnityContainer.Resolve<ICallManager>();
 
             // The helper calls back into this activity for placing calls and changing window
@@ -481,7 +481,7 @@ namespace DraneTro.Patient.Droid
 
             // A channel's sound, vibration and importance are fixed once it is first created;
             // changing them here has no effect on devices that already have this channel id.
-            var channel = new NotificationChannel(channelId: "Landmark_ICalls",
+            var channel = new NotificationChannel(channelId: Constants.NotificationChannels.INCOMING_CALLS,
                                                   name: "Brightpath Care Calls",
                                                   importance: NotificationImportance.Max)
             {
@@ -515,7 +515,7 @@ namespace DraneTro.Patient.Droid
             if ((int)Android.OS.Build.VERSION.SdkInt < 26)
                 return;
 
-            var channel = new NotificationChannel(channelId: "Landmark_IMs",
+            var channel = new NotificationChannel(channelId: Constants.NotificationChannels.INCOMING_MESSAGES,
                                                   name: "Brightpath Care Messages",
                                                   importance: NotificationImportance.Max)
             {

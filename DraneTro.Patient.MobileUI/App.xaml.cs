@@ -43,7 +43,7 @@ namespace DraneTro.Patient.MobileUI
             _dialogService = unityContainer.Resolve<IDialogService>();
             _logger = unityContainer.Resolve<ILogger>();
             IServiceCall serviceCall = unityContainer.Resolve<IServiceCall>();
-            Device currentDevice = unityContainer.Resolve<Device>("CurrentDevice");
+            Device currentDevice = unityContainer.Resolve<Device>(Keys.CurrentDevice);
 
             // Device fields are filled from the platform before the authorization check and
             // logging, which both read them.
@@ -141,7 +141,7 @@ namespace DraneTro.Patient.MobileUI
         protected override void OnStart()
         {
             // Only iOS marks the app awake at start.
-            if (Xamarin.Forms.Device.RuntimePlatform == "iOS")
+            if (Xamarin.Forms.Device.RuntimePlatform == Xamarin.Forms.Device.iOS)
             {
                 Common.Business.Helpers.Constants.IsApplicationAwake = true;
             }
@@ -155,7 +155,7 @@ namespace DraneTro.Patient.MobileUI
         {
             _logger.LogMessage(LogLevel.Debug, Helpers.Constants.MODULE_NAME, "App", "OnSleep");
             base.OnSleep();
-            if (Xamarin.Forms.Device.RuntimePlatform == "iOS")
+            if (Xamarin.Forms.Device.RuntimePlatform == Xamarin.Forms.Device.iOS)
             {
                 // Subscribers receive a null sender. They are raised only on iOS, before the
                 // overlay logic.
@@ -176,7 +176,7 @@ namespace DraneTro.Patient.MobileUI
         {
             base.OnResume();
             _logger.LogMessage(LogLevel.Debug, Helpers.Constants.MODULE_NAME, "App", "OnResume");
-            if (Xamarin.Forms.Device.RuntimePlatform == "iOS")
+            if (Xamarin.Forms.Device.RuntimePlatform == Xamarin.Forms.Device.iOS)
             {
                 OnResumeHandler?.Invoke(null, new EventArgs());
                 // Only pop when this class pushed the overlay and the popup stack is non-empty.

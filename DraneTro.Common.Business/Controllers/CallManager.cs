@@ -142,7 +142,7 @@ namespace DraneTro.Common.Business.Controllers
         /// <summary>
         /// A dependency to CurrentDevice in the resolver
         /// </summary>
-        [Dependency("CurrentDevice")]
+        [Dependency(Constants.Keys.CurrentDevice)]
         public Device CurrentDevice
         {
             get;

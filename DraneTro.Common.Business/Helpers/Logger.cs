@@ -42,7 +42,7 @@ namespace DraneTro.Common.Business.Helpers
         /// </summary>
         private void CreateNewLogFile()
         {
-            var basePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), "logs");
+            var basePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), Constants.LOG_FOLDER_NAME);
             var logFilePath = Path.Combine(basePath, $"{DateTime.Now:yyyyMMdd-HHmmss}.log");
 
             if (!File.Exists(logFilePath))
@@ -54,7 +54,7 @@ namespace DraneTro.Common.Business.Helpers
 
         public void ClearLogs()
         {
-            var logDirectory = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), "logs");
+            var logDirectory = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), Constants.LOG_FOLDER_NAME);
             if (Directory.Exists(logDirectory))
             {
                 // Holding the write lock keeps an append from running between the delete and the

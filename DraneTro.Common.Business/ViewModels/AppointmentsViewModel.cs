@@ -353,7 +353,7 @@ namespace DraneTro.Common.Business.ViewModels
                 // Resolves the device registered under the "CurrentDevice" name. It must be
                 // registered before this screen loads, or the resolve throws and the load is only
                 // logged.
-                CurrentDevice = _unityContainer.Resolve<Device>("CurrentDevice");
+                CurrentDevice = _unityContainer.Resolve<Device>(Keys.CurrentDevice);
                 // Runs the load on a background thread, so the property setters in
                 // LoadPatientDetails raise change notifications off the UI thread. Exceptions
                 // thrown inside are awaited and land in the catch below.

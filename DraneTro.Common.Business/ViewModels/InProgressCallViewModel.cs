@@ -76,7 +76,7 @@ namespace DraneTro.Common.Business.ViewModels
         /// </summary>
         public static bool IsFirstNavigation { get; set; } = true;
 
-        [Dependency("CurrentDevice")]
+        [Dependency(Keys.CurrentDevice)]
         public Device CurrentDevice { get; set; }
 
         public string NavigationParameter { get; set; }

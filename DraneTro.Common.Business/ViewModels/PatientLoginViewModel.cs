@@ -45,7 +45,7 @@ namespace DraneTro.Common.Business.ViewModels
         #region Properties
         public ICommand LoginCommand { get; }
 
-        [Dependency("CurrentDevice")]
+        [Dependency(Keys.CurrentDevice)]
         public Device CurrentDevice
         {
             get { return _currentDevice; }

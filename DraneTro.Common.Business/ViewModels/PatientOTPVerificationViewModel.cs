@@ -79,7 +79,7 @@ namespace DraneTro.Common.Business.ViewModels
         /// Unity fills this named registration after the constructor has run, so it is still null
         /// inside the constructor.
         /// </summary>
-        [Dependency("CurrentDevice")]
+        [Dependency(Keys.CurrentDevice)]
         public Device CurrentDevice
         {
             get { return _currentDevice; }

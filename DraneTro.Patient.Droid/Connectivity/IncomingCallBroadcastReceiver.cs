@@ -77,7 +77,7 @@ namespace DraneTro.Patient.Droid.Connectivity
                         }
                         
                         // The page is popped whether or not a call was rejected.
-                        var currentDevice = MainActivity.UnityContainer.Resolve<Device>("CurrentDevice");
+                        var currentDevice = MainActivity.UnityContainer.Resolve<Device>(Keys.CurrentDevice);
                         MainActivity.UnityContainer.Resolve<INavigationHelper>().PopPage(currentDevice);
                         break;
                     case IncomingCallRingingIntent:

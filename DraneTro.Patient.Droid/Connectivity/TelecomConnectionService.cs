@@ -144,7 +144,7 @@ namespace DraneTro.Patient.Droid.Connectivity
                 connection.SetVideoState(isVideoCall ? VideoProfileState.Bidirectional : VideoProfileState.AudioOnly);
                 connection.SetAddress(Android.Net.Uri.Parse($"sip:{destinationId}@dranetro.example"), Presentation.Allowed);
                 var notificationService = MainActivity.UnityContainer.Resolve<IPlatformSpecificHelper>();
-                var currentDevice = MainActivity.UnityContainer.Resolve<Device>("CurrentDevice");
+                var currentDevice = MainActivity.UnityContainer.Resolve<Device>(Keys.CurrentDevice);
                 callManagerService.Calls.Add(connection.Id,
                     new Call(connection)
                     {

@@ -16,6 +16,7 @@ using DraneTro.Common.Business.ViewModels;
 using Android.Media;
 using AndroidX.Core.App;
 using Unity;
+using static DraneTro.Patient.Droid.Constants.CallIntents;
 
 namespace DraneTro.Patient.Droid.FirebaseMessaging
 {
@@ -66,7 +67,7 @@ namespace DraneTro.Patient.Droid.FirebaseMessaging
                 // platform helper.
                 if (!serviceCall.IsInitialized)
                 {
-                    var currentDevice = MainActivity.UnityContainer.Resolve<DraneTro.Common.DataModel.Models.Device>("CurrentDevice");
+                    var currentDevice = MainActivity.UnityContainer.Resolve<DraneTro.Common.DataModel.Models.Device>(Keys.CurrentDevice);
                     var specificHelper = MainActivity.UnityContainer.Resolve<IPlatformSpecificHelper>();
                     currentDevice.Id = specificHelper.LoginId;
                     currentDevice.AuthenticationId = specificHelper.AuthenticationGuid;
@@ -346,7 +347,7 @@ namespace DraneTro.Patient.Droid.FirebaseMessaging
 
                 // The notification posts to the "Landmark_ICalls" channel. It is ongoing, at max
                 // priority, public on the lock screen, and times out after 60000 ms (60 s).
-                var builder = new NotificationCompat.Builder(this, "Landmark_ICalls");
+                var builder = new NotificationCompat.Builder(this, Constants.NotificationChannels.INCOMING_CALLS);
                 builder.SetOngoing(true);
                 builder.SetAutoCancel(false);
                 builder.SetOnlyAlertOnce(false);
@@ -392,7 +393,7 @@ namespace DraneTro.Patient.Droid.FirebaseMessaging
 
         private PendingIntent GetIncomingCallIntent(string callId)
         {
-            var intent = new Intent("com.dranetro.patient.INCOMING_CALL_RINGING");
+            var intent = new Intent(IncomingCallRingingIntent);
             intent.SetFlags(ActivityFlags.NewTask);
             intent.SetClass(this, typeof(IncomingCallBroadcastReceiver));
             intent.PutExtra("ConnectionGuid", callId);
@@ -406,24 +407,24 @@ namespace DraneTro.Patient.Droid.FirebaseMessaging
 
         private PendingIntent GetAnswerCallIntent(string callId)
         {
-            var intent = new Intent("com.dranetro.patient.INCOMING_CALL_ANSWER");
+            var intent = new Intent(IncomingCallAnswerIntent);
             intent.SetFlags(ActivityFlags.SingleTop);
             intent.SetClass(this, typeof(IncomingCallBroadcastReceiver));
             intent.PutExtra("ConnectionGuid", callId);
             intent.PutExtra("CurrentCallDetails", Newtonsoft.Json.JsonConvert.SerializeObject(CurrentCallDetails));
-            intent.PutExtra("CallIntents", "com.dranetro.patient.INCOMING_CALL_ANSWER");
+            intent.PutExtra("CallIntents", IncomingCallAnswerIntent);
 
             return PendingIntent.GetBroadcast(this, new Random().Next(), intent, PendingIntentFlags.OneShot);
         }
 
         private PendingIntent GetRejectCallIntent(string callId)
         {
-            var intent = new Intent("com.dranetro.patient.INCOMING_CALL_DECLINE");
+            var intent = new Intent(IncomingCallDeclineIntent);
             intent.SetFlags(ActivityFlags.SingleTop);
             intent.SetClass(this, typeof(IncomingCallBroadcastReceiver));
             intent.PutExtra("ConnectionGuid", callId);
             intent.PutExtra("CurrentCallDetails", Newtonsoft.Json.JsonConvert.SerializeObject(CurrentCallDetails));
-            intent.PutExtra("CallIntents", "com.dranetro.patient.INCOMING_CALL_DECLINE");
+            intent.PutExtra("CallIntents", IncomingCallDeclineIntent);
 
             return PendingIntent.GetBroadcast(this, new Random().Next(), intent, PendingIntentFlags.OneShot);
         }

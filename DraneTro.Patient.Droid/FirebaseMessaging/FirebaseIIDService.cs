@@ -31,7 +31,7 @@ namespace DraneTro.Patient.Droid.FirebaseMessaging
                 var refreshedToken = FirebaseInstanceId.Instance.Token;
                 // Needs the main activity to have registered a Device named "CurrentDevice" before
                 // the refresh arrives, or resolution throws.
-                var device = MainActivity.UnityContainer.Resolve<Device>("CurrentDevice");
+                var device = MainActivity.UnityContainer.Resolve<Device>(Keys.CurrentDevice);
                 // Updates the shared device object before the server call so that later callers
                 // see the new token even if the update fails.
                 device.MessagingId = refreshedToken;

@@ -9,6 +9,7 @@ using Plugin.Connectivity;
 using Plugin.Settings.Abstractions;
 using Unity;
 using Application = Android.App.Application;
+using static DraneTro.Patient.Droid.Constants.CallIntents;
 
 namespace DraneTro.Patient.Droid.Helpers
 {
@@ -166,7 +167,7 @@ namespace DraneTro.Patient.Droid.Helpers
             if (call != null)
             {
                 var manager = (Android.App.NotificationManager)Application.Context.GetSystemService(Context.NotificationService);
-                manager.Cancel(2);
+                manager.Cancel(Keys.NotificationID);
             }
         }
 
@@ -176,11 +177,11 @@ namespace DraneTro.Patient.Droid.Helpers
             // Unlike AcceptCall, this dereferences the call, so it must not be null.
             _logger.LogMessage(LogLevel.Debug, Constants.MODULE_NAME, nameof(PlatformSpecificHelper), $"Broadcasting call rejection intent for call id {call.Id}.");
 
-            var intent = new Intent("com.dranetro.patient.INCOMING_CALL_DECLINE");
+            var intent = new Intent(IncomingCallDeclineIntent);
             intent.SetFlags(ActivityFlags.NoUserAction | ActivityFlags.NewTask | ActivityFlags.ClearTask);
             intent.SetClass(Application.Context, typeof(Connectivity.IncomingCallBroadcastReceiver));
             intent.PutExtra("ConnectionGuid", call.Id);
-            intent.PutExtra("CallIntents", "com.dranetro.patient.INCOMING_CALL_DECLINE");
+            intent.PutExtra("CallIntents", IncomingCallDeclineIntent);
             // A random request code keeps each decline pending intent distinct, so an earlier
             // one-shot intent is not reused.
             var pendingIntent = Android.App.PendingIntent.GetBroadcast(Application.Context, new Random().Next(), intent, Android.App.PendingIntentFlags.OneShot);
