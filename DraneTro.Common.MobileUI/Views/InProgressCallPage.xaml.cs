@@ -231,7 +231,7 @@ namespace DraneTro.Common.MobileUI.Views
         }
 
 
-        public bool IsRingtoneIsPlaying { get; set; }
+        public bool IsRingtonePlaying { get; set; }
         private bool _isCallOptionClicked { get; set; }
 
         #region IncomingEndCallButton

@@ -84,12 +84,12 @@ namespace DraneTro.Patient.Droid.Connectivity
         {
             try
             {
-                var declineCallIntent = new Intent(IncomingCallDisconnectIntent);
-                declineCallIntent.SetFlags(ActivityFlags.NewTask | ActivityFlags.NoUserAction | ActivityFlags.ClearTask);
-                declineCallIntent.SetClass(Context, typeof(IncomingCallBroadcastReceiver));
-                declineCallIntent.PutExtra("ConnectionGuid", Id);
-                declineCallIntent.PutExtra("CallIntents", IncomingCallDisconnectIntent);
-                GetRejectCallIntent().Send(Context, Result.Ok, declineCallIntent);
+                var disconnectCallIntent = new Intent(IncomingCallDisconnectIntent);
+                disconnectCallIntent.SetFlags(ActivityFlags.NewTask | ActivityFlags.NoUserAction | ActivityFlags.ClearTask);
+                disconnectCallIntent.SetClass(Context, typeof(IncomingCallBroadcastReceiver));
+                disconnectCallIntent.PutExtra("ConnectionGuid", Id);
+                disconnectCallIntent.PutExtra("CallIntents", IncomingCallDisconnectIntent);
+                GetRejectCallIntent().Send(Context, Result.Ok, disconnectCallIntent);
             }
             catch (Exception e)
             {
@@ -101,12 +101,12 @@ namespace DraneTro.Patient.Droid.Connectivity
         {
             try
             {
-                var declineCallIntent = new Intent(IncomingCallPutOnHoldIntent);
-                declineCallIntent.SetFlags(ActivityFlags.NewTask | ActivityFlags.NoUserAction | ActivityFlags.ClearTask);
-                declineCallIntent.SetClass(Context, typeof(IncomingCallBroadcastReceiver));
-                declineCallIntent.PutExtra("ConnectionGuid", Id);
-                declineCallIntent.PutExtra("CallIntents", IncomingCallPutOnHoldIntent);
-                PendingIntent.GetBroadcast(Context, new Random().Next(), declineCallIntent, PendingIntentFlags.OneShot).Send();
+                var holdCallIntent = new Intent(IncomingCallPutOnHoldIntent);
+                holdCallIntent.SetFlags(ActivityFlags.NewTask | ActivityFlags.NoUserAction | ActivityFlags.ClearTask);
+                holdCallIntent.SetClass(Context, typeof(IncomingCallBroadcastReceiver));
+                holdCallIntent.PutExtra("ConnectionGuid", Id);
+                holdCallIntent.PutExtra("CallIntents", IncomingCallPutOnHoldIntent);
+                PendingIntent.GetBroadcast(Context, new Random().Next(), holdCallIntent, PendingIntentFlags.OneShot).Send();
             }
             catch (Exception e)
             {
@@ -118,12 +118,12 @@ namespace DraneTro.Patient.Droid.Connectivity
         {
             try
             {
-                var declineCallIntent = new Intent(IncomingCallRemoveFromHoldIntent);
-                declineCallIntent.SetFlags(ActivityFlags.NewTask | ActivityFlags.NoUserAction | ActivityFlags.ClearTask);
-                declineCallIntent.SetClass(Context, typeof(IncomingCallBroadcastReceiver));
-                declineCallIntent.PutExtra("ConnectionGuid", Id);
-                declineCallIntent.PutExtra("CallIntents", IncomingCallRemoveFromHoldIntent);
-                PendingIntent.GetBroadcast(Context, new Random().Next(), declineCallIntent, PendingIntentFlags.OneShot).Send();
+                var unholdCallIntent = new Intent(IncomingCallRemoveFromHoldIntent);
+                unholdCallIntent.SetFlags(ActivityFlags.NewTask | ActivityFlags.NoUserAction | ActivityFlags.ClearTask);
+                unholdCallIntent.SetClass(Context, typeof(IncomingCallBroadcastReceiver));
+                unholdCallIntent.PutExtra("ConnectionGuid", Id);
+                unholdCallIntent.PutExtra("CallIntents", IncomingCallRemoveFromHoldIntent);
+                PendingIntent.GetBroadcast(Context, new Random().Next(), unholdCallIntent, PendingIntentFlags.OneShot).Send();
             }
             catch (Exception e)
             {
@@ -212,14 +212,14 @@ namespace DraneTro.Patient.Droid.Connectivity
 
         private PendingIntent GetIncomingCallIntent()
         {
-            var answerCallIntent = new Intent(IncomingCallRingingIntent);
-            answerCallIntent.SetFlags(ActivityFlags.NewTask | ActivityFlags.NoUserAction | ActivityFlags.ClearTask);
-            answerCallIntent.SetClass(Context, typeof(IncomingCallBroadcastReceiver));
-            answerCallIntent.PutExtra("ConnectionGuid", Id);
+            var incomingCallIntent = new Intent(IncomingCallRingingIntent);
+            incomingCallIntent.SetFlags(ActivityFlags.NewTask | ActivityFlags.NoUserAction | ActivityFlags.ClearTask);
+            incomingCallIntent.SetClass(Context, typeof(IncomingCallBroadcastReceiver));
+            incomingCallIntent.PutExtra("ConnectionGuid", Id);
 
             // A random request code keeps each pending intent separate instead of updating an
             // earlier one; OneShot makes it usable once only.
-            return PendingIntent.GetBroadcast(Context, new Random().Next(), answerCallIntent, PendingIntentFlags.OneShot);
+            return PendingIntent.GetBroadcast(Context, new Random().Next(), incomingCallIntent, PendingIntentFlags.OneShot);
         }
 
         private PendingIntent GetAnswerCallIntent()
