@@ -158,9 +158,9 @@ namespace DraneTro.Common.Business.ViewModels
 	private async Task<PatientOTPResponse> OTPVerification()
         {
             // The fields are joined in order, so "4","0","7","1","9","2" becomes "407192".
-            string otpValue = PatientOTPValues.FirstOTPValue.ToString() + PatientOTPValues.SecondOTPValue.ToString()
-                            + PatientOTPValues.ThirdOTPValue.ToString() + PatientOTPValues.FourthOTPValue.ToString()
-                            + PatientOTPValues.FifthOTPValue.ToString() + PatientOTPValues.SixthOTPValue.ToString();
+            string otpValue = PatientOTPValues.FirstOTPValue + PatientOTPValues.SecondOTPValue
+                            + PatientOTPValues.ThirdOTPValue + PatientOTPValues.FourthOTPValue
+                            + PatientOTPValues.FifthOTPValue + PatientOTPValues.SixthOTPValue;
             // PatientId is parsed before the request is sent, so a bad device Id fails before any
             // server call.
             PatientOTPVerificationRequest verificationRequest = new PatientOTPVerificationRequest
