@@ -224,7 +224,7 @@ LocalcameratradeoffprofileLow = 2,
     // nothing.
     if (!this.disposed) {
       // A zero pointer means there is no native object, so there is nothing to destroy.
-      if(objPtr != (IntPtr) 0)
+      if(objPtr != IntPtr.Zero)
       {
       // User data is freed and cleared before the destruct call, so a later lookup on this pointer
       // sees zero instead of a handle to this wrapper.

@@ -183,9 +183,9 @@ namespace VidyoClient
             }
             id = (System.String)MarshalPtrToUtf8.GetInstance().MarshalNativeToManaged(VidyoParticipantStatsGetidNative(objPtr));
             name = (System.String)MarshalPtrToUtf8.GetInstance().MarshalNativeToManaged(VidyoParticipantStatsGetnameNative(objPtr));
-            remoteCameraStats = (System.Collections.Generic.List<RemoteVideoSourceStats>)tremoteCameraStatsList;
-            remoteMicrophoneStats = (System.Collections.Generic.List<RemoteMicrophoneStats>)tremoteMicrophoneStatsList;
-            remoteWindowShareStats = (System.Collections.Generic.List<RemoteVideoSourceStats>)tremoteWindowShareStatsList;
+            remoteCameraStats = tremoteCameraStatsList;
+            remoteMicrophoneStats = tremoteMicrophoneStatsList;
+            remoteWindowShareStats = tremoteWindowShareStatsList;
             userId = (System.String)MarshalPtrToUtf8.GetInstance().MarshalNativeToManaged(VidyoParticipantStatsGetuserIdNative(objPtr));
             // The native arrays are released only after every element has been copied into its own
             // wrapper, so the managed lists never point into freed memory.

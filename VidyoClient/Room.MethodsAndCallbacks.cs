@@ -11,7 +11,7 @@ namespace VidyoClient
             // A null requestId is sent as an empty UTF-8 string, so native code always receives a
             // valid pointer. The buffer is freed as soon as the call returns, so it is valid only
             // for the duration of that call.
-            IntPtr requestIdPtr = MarshalPtrToUtf8.GetInstance().MarshalManagedToNative((object)(requestId ?? string.Empty));
+            IntPtr requestIdPtr = MarshalPtrToUtf8.GetInstance().MarshalManagedToNative(requestId ?? string.Empty);
             bool result = VidyoRoomRemovePresenterNative(objPtr, requestIdPtr);
             Marshal.FreeHGlobal(requestIdPtr);
             return result;
@@ -19,7 +19,7 @@ namespace VidyoClient
 
         public bool RemoveRoleChangeAuthorization(Room.Role role, string requestId)
         {
-            IntPtr requestIdPtr = MarshalPtrToUtf8.GetInstance().MarshalManagedToNative((object)(requestId ?? string.Empty));
+            IntPtr requestIdPtr = MarshalPtrToUtf8.GetInstance().MarshalManagedToNative(requestId ?? string.Empty);
             bool result = VidyoRoomRemoveRoleChangeAuthorizationNative(objPtr, role, requestIdPtr);
             Marshal.FreeHGlobal(requestIdPtr);
             return result;
@@ -53,7 +53,7 @@ namespace VidyoClient
 
         public bool RequestAudioSilenceForAll(string requestId)
         {
-            IntPtr requestIdPtr = MarshalPtrToUtf8.GetInstance().MarshalManagedToNative((object)(requestId ?? string.Empty));
+            IntPtr requestIdPtr = MarshalPtrToUtf8.GetInstance().MarshalManagedToNative(requestId ?? string.Empty);
             bool result = VidyoRoomRequestAudioSilenceForAllNative(objPtr, requestIdPtr);
             Marshal.FreeHGlobal(requestIdPtr);
             return result;
@@ -63,8 +63,8 @@ namespace VidyoClient
         {
             // Both strings are allocated before the call and both are freed after it returns. Null
             // inputs become empty strings.
-            IntPtr userIdPtr = MarshalPtrToUtf8.GetInstance().MarshalManagedToNative((object)(userId ?? string.Empty));
-            IntPtr requestIdPtr = MarshalPtrToUtf8.GetInstance().MarshalManagedToNative((object)(requestId ?? string.Empty));
+            IntPtr userIdPtr = MarshalPtrToUtf8.GetInstance().MarshalManagedToNative(userId ?? string.Empty);
+            IntPtr requestIdPtr = MarshalPtrToUtf8.GetInstance().MarshalManagedToNative(requestId ?? string.Empty);
             bool result = VidyoRoomRequestAudioSilenceForParticipantNative(objPtr, userIdPtr, requestIdPtr);
             Marshal.FreeHGlobal(requestIdPtr);
             Marshal.FreeHGlobal(userIdPtr);
@@ -77,7 +77,7 @@ namespace VidyoClient
             // may report the result through the field at any time after the call starts.
             _mIRequestRoleChange = _iIRequestRoleChange;
             _mOnRequestRoleChangeResult = new Room.OnRequestRoleChangeResult(OnRequestRoleChangeResultDelegate);
-            IntPtr requestIdPtr = MarshalPtrToUtf8.GetInstance().MarshalManagedToNative((object)(requestId ?? string.Empty));
+            IntPtr requestIdPtr = MarshalPtrToUtf8.GetInstance().MarshalManagedToNative(requestId ?? string.Empty);
             // A null authorization is passed as a null native pointer, and the native side
             // receives that zero.
             bool result = VidyoRoomRequestRoleChangeNative(objPtr, newRole, auth != null ? auth.GetObjectPtr() : IntPtr.Zero, _mOnRequestRoleChangeResult, requestIdPtr);
@@ -87,7 +87,7 @@ namespace VidyoClient
 
         public bool RequestVideoSilenceForAll(string requestId)
         {
-            IntPtr requestIdPtr = MarshalPtrToUtf8.GetInstance().MarshalManagedToNative((object)(requestId ?? string.Empty));
+            IntPtr requestIdPtr = MarshalPtrToUtf8.GetInstance().MarshalManagedToNative(requestId ?? string.Empty);
             bool result = VidyoRoomRequestVideoSilenceForAllNative(objPtr, requestIdPtr);
             Marshal.FreeHGlobal(requestIdPtr);
             return result;
@@ -95,8 +95,8 @@ namespace VidyoClient
 
         public bool RequestVideoSilenceForParticipant(string userId, string requestId)
         {
-            IntPtr userIdPtr = MarshalPtrToUtf8.GetInstance().MarshalManagedToNative((object)(userId ?? string.Empty));
-            IntPtr requestIdPtr = MarshalPtrToUtf8.GetInstance().MarshalManagedToNative((object)(requestId ?? string.Empty));
+            IntPtr userIdPtr = MarshalPtrToUtf8.GetInstance().MarshalManagedToNative(userId ?? string.Empty);
+            IntPtr requestIdPtr = MarshalPtrToUtf8.GetInstance().MarshalManagedToNative(requestId ?? string.Empty);
             bool result = VidyoRoomRequestVideoSilenceForParticipantNative(objPtr, userIdPtr, requestIdPtr);
             Marshal.FreeHGlobal(requestIdPtr);
             Marshal.FreeHGlobal(userIdPtr);
@@ -120,7 +120,7 @@ namespace VidyoClient
 
         public bool RevokeAudioForAll(bool revoke, string requestId)
         {
-            IntPtr requestIdPtr = MarshalPtrToUtf8.GetInstance().MarshalManagedToNative((object)(requestId ?? string.Empty));
+            IntPtr requestIdPtr = MarshalPtrToUtf8.GetInstance().MarshalManagedToNative(requestId ?? string.Empty);
             bool result = VidyoRoomRevokeAudioForAllNative(objPtr, revoke, requestIdPtr);
             Marshal.FreeHGlobal(requestIdPtr);
             return result;
@@ -128,8 +128,8 @@ namespace VidyoClient
 
         public bool RevokeAudioForParticipant(string userId, bool revoke, string requestId)
         {
-            IntPtr userIdPtr = MarshalPtrToUtf8.GetInstance().MarshalManagedToNative((object)(userId ?? string.Empty));
-            IntPtr requestIdPtr = MarshalPtrToUtf8.GetInstance().MarshalManagedToNative((object)(requestId ?? string.Empty));
+            IntPtr userIdPtr = MarshalPtrToUtf8.GetInstance().MarshalManagedToNative(userId ?? string.Empty);
+            IntPtr requestIdPtr = MarshalPtrToUtf8.GetInstance().MarshalManagedToNative(requestId ?? string.Empty);
             bool result = VidyoRoomRevokeAudioForParticipantNative(objPtr, userIdPtr, revoke, requestIdPtr);
             Marshal.FreeHGlobal(requestIdPtr);
             Marshal.FreeHGlobal(userIdPtr);
@@ -138,7 +138,7 @@ namespace VidyoClient
 
         public bool RevokeVideoForAll(bool revoke, string requestId)
         {
-            IntPtr requestIdPtr = MarshalPtrToUtf8.GetInstance().MarshalManagedToNative((object)(requestId ?? string.Empty));
+            IntPtr requestIdPtr = MarshalPtrToUtf8.GetInstance().MarshalManagedToNative(requestId ?? string.Empty);
             bool result = VidyoRoomRevokeVideoForAllNative(objPtr, revoke, requestIdPtr);
             Marshal.FreeHGlobal(requestIdPtr);
             return result;
@@ -146,8 +146,8 @@ namespace VidyoClient
 
         public bool RevokeVideoForParticipant(string userId, bool revoke, string requestId)
         {
-            IntPtr userIdPtr = MarshalPtrToUtf8.GetInstance().MarshalManagedToNative((object)(userId ?? string.Empty));
-            IntPtr requestIdPtr = MarshalPtrToUtf8.GetInstance().MarshalManagedToNative((object)(requestId ?? string.Empty));
+            IntPtr userIdPtr = MarshalPtrToUtf8.GetInstance().MarshalManagedToNative(userId ?? string.Empty);
+            IntPtr requestIdPtr = MarshalPtrToUtf8.GetInstance().MarshalManagedToNative(requestId ?? string.Empty);
             bool result = VidyoRoomRevokeVideoForParticipantNative(objPtr, userIdPtr, revoke, requestIdPtr);
             Marshal.FreeHGlobal(requestIdPtr);
             Marshal.FreeHGlobal(userIdPtr);
@@ -158,7 +158,7 @@ namespace VidyoClient
         {
             // A null message is sent as an empty string. The UTF-8 buffer is released once the
             // native call returns.
-            IntPtr messagePtr = MarshalPtrToUtf8.GetInstance().MarshalManagedToNative((object)(message ?? string.Empty));
+            IntPtr messagePtr = MarshalPtrToUtf8.GetInstance().MarshalManagedToNative(message ?? string.Empty);
             bool result = VidyoRoomSendMessageNative(objPtr, messagePtr);
             Marshal.FreeHGlobal(messagePtr);
             return result;
@@ -176,7 +176,7 @@ namespace VidyoClient
 
         public bool SendPrivateMessage(Participant participant, string message)
         {
-            IntPtr messagePtr = MarshalPtrToUtf8.GetInstance().MarshalManagedToNative((object)(message ?? string.Empty));
+            IntPtr messagePtr = MarshalPtrToUtf8.GetInstance().MarshalManagedToNative(message ?? string.Empty);
             // A null participant is passed as IntPtr.Zero, and the message buffer is freed after
             // the call.
             bool result = VidyoRoomSendPrivateMessageNative(objPtr, participant != null ? participant.GetObjectPtr() : IntPtr.Zero, messagePtr);
@@ -266,7 +266,7 @@ namespace VidyoClient
 
         public bool SetPresenter(Participant participant, string requestId)
         {
-            IntPtr requestIdPtr = MarshalPtrToUtf8.GetInstance().MarshalManagedToNative((object)(requestId ?? string.Empty));
+            IntPtr requestIdPtr = MarshalPtrToUtf8.GetInstance().MarshalManagedToNative(requestId ?? string.Empty);
             bool result = VidyoRoomSetPresenterNative(objPtr, participant != null ? participant.GetObjectPtr() : IntPtr.Zero, requestIdPtr);
             Marshal.FreeHGlobal(requestIdPtr);
             return result;
@@ -274,7 +274,7 @@ namespace VidyoClient
 
         public bool SetRoleChangeAuthorization(Room.Role role, Room.RoleAuthorization auth, string requestId)
         {
-            IntPtr requestIdPtr = MarshalPtrToUtf8.GetInstance().MarshalManagedToNative((object)(requestId ?? string.Empty));
+            IntPtr requestIdPtr = MarshalPtrToUtf8.GetInstance().MarshalManagedToNative(requestId ?? string.Empty);
             bool result = VidyoRoomSetRoleChangeAuthorizationNative(objPtr, role, auth != null ? auth.GetObjectPtr() : IntPtr.Zero, requestIdPtr);
             Marshal.FreeHGlobal(requestIdPtr);
             return result;
@@ -286,7 +286,7 @@ namespace VidyoClient
             // The PIN is copied into an unmanaged UTF-8 buffer that is freed right after the call,
             // while the result delegate stays referenced through the field.
             _mOnSetRoomPINResult = new Room.OnSetRoomPINResult(OnSetRoomPINResultDelegate);
-            IntPtr roomPinPtr = MarshalPtrToUtf8.GetInstance().MarshalManagedToNative((object)(roomPIN ?? string.Empty));
+            IntPtr roomPinPtr = MarshalPtrToUtf8.GetInstance().MarshalManagedToNative(roomPIN ?? string.Empty);
             bool result = VidyoRoomSetRoomPINNative(objPtr, roomPinPtr, _mOnSetRoomPINResult);
             Marshal.FreeHGlobal(roomPinPtr);
             return result;
@@ -318,7 +318,7 @@ namespace VidyoClient
 
         public bool SetSubject(string subject)
         {
-            IntPtr subjectPtr = MarshalPtrToUtf8.GetInstance().MarshalManagedToNative((object)(subject ?? string.Empty));
+            IntPtr subjectPtr = MarshalPtrToUtf8.GetInstance().MarshalManagedToNative(subject ?? string.Empty);
             bool result = VidyoRoomSetSubjectNative(objPtr, subjectPtr);
             Marshal.FreeHGlobal(subjectPtr);
             return result;
@@ -331,7 +331,7 @@ namespace VidyoClient
 
         public bool StartLectureMode(string requestId)
         {
-            IntPtr requestIdPtr = MarshalPtrToUtf8.GetInstance().MarshalManagedToNative((object)(requestId ?? string.Empty));
+            IntPtr requestIdPtr = MarshalPtrToUtf8.GetInstance().MarshalManagedToNative(requestId ?? string.Empty);
             bool result = VidyoRoomStartLectureModeNative(objPtr, requestIdPtr);
             Marshal.FreeHGlobal(requestIdPtr);
             return result;
@@ -343,7 +343,7 @@ namespace VidyoClient
             // A null prefix becomes an empty string. The prefix buffer is freed after the call,
             // but the result delegate stays referenced in its field.
             _mOnRecordingServiceStartResult = new Room.OnRecordingServiceStartResult(OnRecordingServiceStartResultDelegate);
-            IntPtr prefixPtr = MarshalPtrToUtf8.GetInstance().MarshalManagedToNative((object)(recordingProfilePrefix ?? string.Empty));
+            IntPtr prefixPtr = MarshalPtrToUtf8.GetInstance().MarshalManagedToNative(recordingProfilePrefix ?? string.Empty);
             bool result = VidyoRoomStartRecordingNative(objPtr, prefixPtr, _mOnRecordingServiceStartResult);
             Marshal.FreeHGlobal(prefixPtr);
             return result;
@@ -351,7 +351,7 @@ namespace VidyoClient
 
         public bool StopLectureMode(string requestId)
         {
-            IntPtr requestIdPtr = MarshalPtrToUtf8.GetInstance().MarshalManagedToNative((object)(requestId ?? string.Empty));
+            IntPtr requestIdPtr = MarshalPtrToUtf8.GetInstance().MarshalManagedToNative(requestId ?? string.Empty);
             bool result = VidyoRoomStopLectureModeNative(objPtr, requestIdPtr);
             Marshal.FreeHGlobal(requestIdPtr);
             return result;
@@ -377,7 +377,7 @@ namespace VidyoClient
 
         public bool UnraiseHand(string requestId)
         {
-            IntPtr requestIdPtr = MarshalPtrToUtf8.GetInstance().MarshalManagedToNative((object)(requestId ?? string.Empty));
+            IntPtr requestIdPtr = MarshalPtrToUtf8.GetInstance().MarshalManagedToNative(requestId ?? string.Empty);
             bool result = VidyoRoomUnraiseHandNative(objPtr, requestIdPtr);
             Marshal.FreeHGlobal(requestIdPtr);
             return result;
