@@ -36,19 +36,19 @@ namespace VidyoClient
                 .MarshalNativeToManaged(VidyoChatMessageGetuserIdNative(objPtr));
         }
 
-        [DllImport("libVidyoClient", EntryPoint = "VidyoChatMessageGetbodyNative",
+        [DllImport(importLib, EntryPoint = "VidyoChatMessageGetbodyNative",
             CallingConvention = CallingConvention.Cdecl)]
         private static extern IntPtr VidyoChatMessageGetbodyNative(IntPtr obj);
 
-        [DllImport("libVidyoClient", EntryPoint = "VidyoChatMessageSetbodyNative",
+        [DllImport(importLib, EntryPoint = "VidyoChatMessageSetbodyNative",
             CallingConvention = CallingConvention.Cdecl)]
         private static extern void VidyoChatMessageSetbodyNative(IntPtr obj, IntPtr body);
 
-        [DllImport("libVidyoClient", EntryPoint = "VidyoChatMessageGetidNative",
+        [DllImport(importLib, EntryPoint = "VidyoChatMessageGetidNative",
             CallingConvention = CallingConvention.Cdecl)]
         private static extern long VidyoChatMessageGetidNative(IntPtr obj);
 
-        [DllImport("libVidyoClient", EntryPoint = "VidyoChatMessageSetidNative",
+        [DllImport(importLib, EntryPoint = "VidyoChatMessageSetidNative",
             CallingConvention = CallingConvention.Cdecl)]
         private static extern void VidyoChatMessageSetidNative(IntPtr obj, long id);
 
@@ -56,20 +56,20 @@ namespace VidyoClient
         /// The enum comes back as a 4-byte integer, so the member order in ChatMessageSenderType
         /// must match the native numbering.
         /// </summary>
-        [DllImport("libVidyoClient", EntryPoint = "VidyoChatMessageGetsenderTypeNative",
+        [DllImport(importLib, EntryPoint = "VidyoChatMessageGetsenderTypeNative",
             CallingConvention = CallingConvention.Cdecl)]
         [return: MarshalAs(UnmanagedType.I4)]
         private static extern ChatMessageSenderType VidyoChatMessageGetsenderTypeNative(IntPtr obj);
 
-        [DllImport("libVidyoClient", EntryPoint = "VidyoChatMessageSetsenderTypeNative",
+        [DllImport(importLib, EntryPoint = "VidyoChatMessageSetsenderTypeNative",
             CallingConvention = CallingConvention.Cdecl)]
         private static extern void VidyoChatMessageSetsenderTypeNative(IntPtr obj, ChatMessageSenderType senderType);
 
-        [DllImport("libVidyoClient", EntryPoint = "VidyoChatMessageGettimestampNative",
+        [DllImport(importLib, EntryPoint = "VidyoChatMessageGettimestampNative",
             CallingConvention = CallingConvention.Cdecl)]
         private static extern ulong VidyoChatMessageGettimestampNative(IntPtr obj);
 
-        [DllImport("libVidyoClient", EntryPoint = "VidyoChatMessageSettimestampNative",
+        [DllImport(importLib, EntryPoint = "VidyoChatMessageSettimestampNative",
             CallingConvention = CallingConvention.Cdecl)]
         private static extern void VidyoChatMessageSettimestampNative(IntPtr obj, ulong timestamp);
 
@@ -77,32 +77,32 @@ namespace VidyoClient
         /// Same rule as for senderType: ChatMessageType values are matched by position, with
         /// ChatmessagetypeChat as 0.
         /// </summary>
-        [DllImport("libVidyoClient", EntryPoint = "VidyoChatMessageGettypeNative",
+        [DllImport(importLib, EntryPoint = "VidyoChatMessageGettypeNative",
             CallingConvention = CallingConvention.Cdecl)]
         [return: MarshalAs(UnmanagedType.I4)]
         private static extern ChatMessageType VidyoChatMessageGettypeNative(IntPtr obj);
 
-        [DllImport("libVidyoClient", EntryPoint = "VidyoChatMessageSettypeNative",
+        [DllImport(importLib, EntryPoint = "VidyoChatMessageSettypeNative",
             CallingConvention = CallingConvention.Cdecl)]
         private static extern void VidyoChatMessageSettypeNative(IntPtr obj, ChatMessageType type);
 
-        [DllImport("libVidyoClient", EntryPoint = "VidyoChatMessageGetuserIdNative",
+        [DllImport(importLib, EntryPoint = "VidyoChatMessageGetuserIdNative",
             CallingConvention = CallingConvention.Cdecl)]
         private static extern IntPtr VidyoChatMessageGetuserIdNative(IntPtr obj);
 
-        [DllImport("libVidyoClient", EntryPoint = "VidyoChatMessageSetuserIdNative",
+        [DllImport(importLib, EntryPoint = "VidyoChatMessageSetuserIdNative",
             CallingConvention = CallingConvention.Cdecl)]
         private static extern void VidyoChatMessageSetuserIdNative(IntPtr obj, IntPtr userId);
 
-        [DllImport("libVidyoClient", EntryPoint = "VidyoChatMessageConstructCopyNative",
+        [DllImport(importLib, EntryPoint = "VidyoChatMessageConstructCopyNative",
             CallingConvention = CallingConvention.Cdecl)]
         public static extern IntPtr VidyoChatMessageConstructCopyNative(IntPtr obj);
 
-        [DllImport("libVidyoClient", EntryPoint = "VidyoChatMessageConstructDefaultNative",
+        [DllImport(importLib, EntryPoint = "VidyoChatMessageConstructDefaultNative",
             CallingConvention = CallingConvention.Cdecl)]
         public static extern IntPtr VidyoChatMessageConstructDefaultNative();
 
-        [DllImport("libVidyoClient", EntryPoint = "VidyoChatMessageDestructNative",
+        [DllImport(importLib, EntryPoint = "VidyoChatMessageDestructNative",
             CallingConvention = CallingConvention.Cdecl)]
         public static extern void VidyoChatMessageDestructNative(IntPtr obj);
 

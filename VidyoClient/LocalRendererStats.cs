@@ -32,78 +32,78 @@ namespace VidyoClient
         /// The enum crosses the boundary as a 4-byte integer, so MediaFormat values must keep the
         /// native numbering.
         /// </summary>
-        [global::System.Runtime.InteropServices.DllImportAttribute("libVidyoClient", EntryPoint = "VidyoLocalRendererStatsGetformatNative", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl)]
+        [global::System.Runtime.InteropServices.DllImportAttribute(importLib, EntryPoint = "VidyoLocalRendererStatsGetformatNative", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl)]
         [return: global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.I4)]
         static extern VidyoClient.MediaFormat VidyoLocalRendererStatsGetformatNative(nint obj);
 
-        [global::System.Runtime.InteropServices.DllImportAttribute("libVidyoClient", EntryPoint = "VidyoLocalRendererStatsSetformatNative", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl)]
+        [global::System.Runtime.InteropServices.DllImportAttribute(importLib, EntryPoint = "VidyoLocalRendererStatsSetformatNative", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl)]
         static extern void VidyoLocalRendererStatsSetformatNative(nint obj, VidyoClient.MediaFormat format);
 
-        [global::System.Runtime.InteropServices.DllImportAttribute("libVidyoClient", EntryPoint = "VidyoLocalRendererStatsGetframeIntervalMeasuredNative", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl)]
+        [global::System.Runtime.InteropServices.DllImportAttribute(importLib, EntryPoint = "VidyoLocalRendererStatsGetframeIntervalMeasuredNative", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl)]
         static extern ulong VidyoLocalRendererStatsGetframeIntervalMeasuredNative(nint obj);
 
-        [global::System.Runtime.InteropServices.DllImportAttribute("libVidyoClient", EntryPoint = "VidyoLocalRendererStatsSetframeIntervalMeasuredNative", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl)]
+        [global::System.Runtime.InteropServices.DllImportAttribute(importLib, EntryPoint = "VidyoLocalRendererStatsSetframeIntervalMeasuredNative", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl)]
         static extern void VidyoLocalRendererStatsSetframeIntervalMeasuredNative(nint obj, ulong frameIntervalMeasured);
 
-        [global::System.Runtime.InteropServices.DllImportAttribute("libVidyoClient", EntryPoint = "VidyoLocalRendererStatsGetframeIntervalSetNative", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl)]
+        [global::System.Runtime.InteropServices.DllImportAttribute(importLib, EntryPoint = "VidyoLocalRendererStatsGetframeIntervalSetNative", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl)]
         static extern ulong VidyoLocalRendererStatsGetframeIntervalSetNative(nint obj);
 
-        [global::System.Runtime.InteropServices.DllImportAttribute("libVidyoClient", EntryPoint = "VidyoLocalRendererStatsSetframeIntervalSetNative", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl)]
+        [global::System.Runtime.InteropServices.DllImportAttribute(importLib, EntryPoint = "VidyoLocalRendererStatsSetframeIntervalSetNative", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl)]
         static extern void VidyoLocalRendererStatsSetframeIntervalSetNative(nint obj, ulong frameIntervalSet);
 
         /// <summary>
         /// Width and height always pass through the SizeT custom marshaler in both directions,
         /// never as a plain integer.
         /// </summary>
-        [global::System.Runtime.InteropServices.DllImportAttribute("libVidyoClient", EntryPoint = "VidyoLocalRendererStatsGetheightNative", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl)]
+        [global::System.Runtime.InteropServices.DllImportAttribute(importLib, EntryPoint = "VidyoLocalRendererStatsGetheightNative", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl)]
         [return: global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.CustomMarshaler, MarshalType = "VidyoClient.SizeTMarshaler")]
         static extern VidyoClient.SizeT VidyoLocalRendererStatsGetheightNative(nint obj);
 
-        [global::System.Runtime.InteropServices.DllImportAttribute("libVidyoClient", EntryPoint = "VidyoLocalRendererStatsSetheightNative", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl)]
+        [global::System.Runtime.InteropServices.DllImportAttribute(importLib, EntryPoint = "VidyoLocalRendererStatsSetheightNative", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl)]
         static extern void VidyoLocalRendererStatsSetheightNative(nint obj, [global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.CustomMarshaler, MarshalType = "VidyoClient.SizeTMarshaler")] VidyoClient.SizeT height);
 
         /// <summary>
         /// Id and name come back as raw pointers, which the constructor turns into strings with the
         /// UTF-8 marshaler.
         /// </summary>
-        [global::System.Runtime.InteropServices.DllImportAttribute("libVidyoClient", EntryPoint = "VidyoLocalRendererStatsGetidNative", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl)]
+        [global::System.Runtime.InteropServices.DllImportAttribute(importLib, EntryPoint = "VidyoLocalRendererStatsGetidNative", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl)]
         static extern IntPtr VidyoLocalRendererStatsGetidNative(nint obj);
 
-        [global::System.Runtime.InteropServices.DllImportAttribute("libVidyoClient", EntryPoint = "VidyoLocalRendererStatsSetidNative", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl)]
+        [global::System.Runtime.InteropServices.DllImportAttribute(importLib, EntryPoint = "VidyoLocalRendererStatsSetidNative", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl)]
         static extern void VidyoLocalRendererStatsSetidNative(nint obj, IntPtr id);
 
-        [global::System.Runtime.InteropServices.DllImportAttribute("libVidyoClient", EntryPoint = "VidyoLocalRendererStatsGetnameNative", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl)]
+        [global::System.Runtime.InteropServices.DllImportAttribute(importLib, EntryPoint = "VidyoLocalRendererStatsGetnameNative", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl)]
         static extern IntPtr VidyoLocalRendererStatsGetnameNative(nint obj);
 
-        [global::System.Runtime.InteropServices.DllImportAttribute("libVidyoClient", EntryPoint = "VidyoLocalRendererStatsSetnameNative", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl)]
+        [global::System.Runtime.InteropServices.DllImportAttribute(importLib, EntryPoint = "VidyoLocalRendererStatsSetnameNative", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl)]
         static extern void VidyoLocalRendererStatsSetnameNative(nint obj, IntPtr name);
 
-        [global::System.Runtime.InteropServices.DllImportAttribute("libVidyoClient", EntryPoint = "VidyoLocalRendererStatsGettotalFramesNative", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl)]
+        [global::System.Runtime.InteropServices.DllImportAttribute(importLib, EntryPoint = "VidyoLocalRendererStatsGettotalFramesNative", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl)]
         static extern uint VidyoLocalRendererStatsGettotalFramesNative(nint obj);
 
-        [global::System.Runtime.InteropServices.DllImportAttribute("libVidyoClient", EntryPoint = "VidyoLocalRendererStatsSettotalFramesNative", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl)]
+        [global::System.Runtime.InteropServices.DllImportAttribute(importLib, EntryPoint = "VidyoLocalRendererStatsSettotalFramesNative", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl)]
         static extern void VidyoLocalRendererStatsSettotalFramesNative(nint obj, uint totalFrames);
 
-        [global::System.Runtime.InteropServices.DllImportAttribute("libVidyoClient", EntryPoint = "VidyoLocalRendererStatsGettotalPixelsNative", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl)]
+        [global::System.Runtime.InteropServices.DllImportAttribute(importLib, EntryPoint = "VidyoLocalRendererStatsGettotalPixelsNative", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl)]
         static extern uint VidyoLocalRendererStatsGettotalPixelsNative(nint obj);
 
-        [global::System.Runtime.InteropServices.DllImportAttribute("libVidyoClient", EntryPoint = "VidyoLocalRendererStatsSettotalPixelsNative", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl)]
+        [global::System.Runtime.InteropServices.DllImportAttribute(importLib, EntryPoint = "VidyoLocalRendererStatsSettotalPixelsNative", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl)]
         static extern void VidyoLocalRendererStatsSettotalPixelsNative(nint obj, uint totalPixels);
 
-        [global::System.Runtime.InteropServices.DllImportAttribute("libVidyoClient", EntryPoint = "VidyoLocalRendererStatsGetwidthNative", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl)]
+        [global::System.Runtime.InteropServices.DllImportAttribute(importLib, EntryPoint = "VidyoLocalRendererStatsGetwidthNative", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl)]
         [return: global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.CustomMarshaler, MarshalType = "VidyoClient.SizeTMarshaler")]
         static extern VidyoClient.SizeT VidyoLocalRendererStatsGetwidthNative(nint obj);
 
-        [global::System.Runtime.InteropServices.DllImportAttribute("libVidyoClient", EntryPoint = "VidyoLocalRendererStatsSetwidthNative", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl)]
+        [global::System.Runtime.InteropServices.DllImportAttribute(importLib, EntryPoint = "VidyoLocalRendererStatsSetwidthNative", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl)]
         static extern void VidyoLocalRendererStatsSetwidthNative(nint obj, [global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.CustomMarshaler, MarshalType = "VidyoClient.SizeTMarshaler")] VidyoClient.SizeT width);
 
-        [global::System.Runtime.InteropServices.DllImportAttribute("libVidyoClient", EntryPoint = "VidyoLocalRendererStatsConstructCopyNative", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl)]
+        [global::System.Runtime.InteropServices.DllImportAttribute(importLib, EntryPoint = "VidyoLocalRendererStatsConstructCopyNative", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl)]
         public static extern nint VidyoLocalRendererStatsConstructCopyNative(nint obj);
 
-        [global::System.Runtime.InteropServices.DllImportAttribute("libVidyoClient", EntryPoint = "VidyoLocalRendererStatsConstructDefaultNative", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl)]
+        [global::System.Runtime.InteropServices.DllImportAttribute(importLib, EntryPoint = "VidyoLocalRendererStatsConstructDefaultNative", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl)]
         public static extern nint VidyoLocalRendererStatsConstructDefaultNative();
 
-        [global::System.Runtime.InteropServices.DllImportAttribute("libVidyoClient", EntryPoint = "VidyoLocalRendererStatsDestructNative", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl)]
+        [global::System.Runtime.InteropServices.DllImportAttribute(importLib, EntryPoint = "VidyoLocalRendererStatsDestructNative", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl)]
         public static extern void VidyoLocalRendererStatsDestructNative(nint obj);
 
         public nint GetObjectPtr()

@@ -23,10 +23,10 @@ namespace VidyoClient {
 		/// <summary>
 		/// Returns the GCHandle pointer stored on a native room, or zero when none is attached.
 		/// </summary>
-		[DllImport("libVidyoClient", CallingConvention = CallingConvention.Cdecl, EntryPoint="VidyoRoomGetUserDataNative")]
+		[DllImport(importLib, CallingConvention = CallingConvention.Cdecl, EntryPoint="VidyoRoomGetUserDataNative")]
 		public static extern System.IntPtr VidyoRoomGetUserDataNative (System.IntPtr obj);
 
-		[DllImport("libVidyoClient", CallingConvention = CallingConvention.Cdecl, EntryPoint="VidyoRoomOnRequestRoleChangeResultGetrequestIdCStr")]
+		[DllImport(importLib, CallingConvention = CallingConvention.Cdecl, EntryPoint="VidyoRoomOnRequestRoleChangeResultGetrequestIdCStr")]
 		private static extern System.IntPtr VidyoRoomOnRequestRoleChangeResultGetrequestIdCStr (System.IntPtr requestId);
 
 		/// <summary>
