@@ -242,22 +242,19 @@ LocalcameratradeoffprofileLow = 2,
   public ulong AddToLocalRenderer(LocalRenderer localRenderer)
   {
     // A null renderer is passed to native code as a zero pointer.
-    ulong result = VidyoLocalCameraAddToLocalRendererNative(objPtr, (localRenderer != null) ? localRenderer.GetObjectPtr() : IntPtr.Zero);
-    return result;
+    return VidyoLocalCameraAddToLocalRendererNative(objPtr, (localRenderer != null) ? localRenderer.GetObjectPtr() : IntPtr.Zero);
   }
 
 
   public bool AddToRemoteRenderer(RemoteRenderer remoteRenderer)
   {
-    bool result = VidyoLocalCameraAddToRemoteRendererNative(objPtr, (remoteRenderer != null) ? remoteRenderer.GetObjectPtr() : IntPtr.Zero);
-    return result;
+    return VidyoLocalCameraAddToRemoteRendererNative(objPtr, (remoteRenderer != null) ? remoteRenderer.GetObjectPtr() : IntPtr.Zero);
   }
 
 
   public bool AllowRemoteCameraControl(bool allow)
   {
-    bool result = VidyoLocalCameraAllowRemoteCameraControlNative(objPtr, allow);
-    return result;
+    return VidyoLocalCameraAllowRemoteCameraControlNative(objPtr, allow);
   }
 
 
@@ -266,29 +263,25 @@ LocalcameratradeoffprofileLow = 2,
 
   public bool ControlPTZ(Int32 pan, Int32 tilt, Int32 zoom)
   {
-    bool result = VidyoLocalCameraControlPTZNative(objPtr, pan, tilt, zoom);
-    return result;
+    return VidyoLocalCameraControlPTZNative(objPtr, pan, tilt, zoom);
   }
 
 
   public bool ControlPTZStart(CameraControlCapabilities.CameraControlDirection cmd, ulong timeout)
   {
-    bool result = VidyoLocalCameraControlPTZStartNative(objPtr, cmd, timeout);
-    return result;
+    return VidyoLocalCameraControlPTZStartNative(objPtr, cmd, timeout);
   }
 
 
   public bool ControlPTZStop()
   {
-    bool result = VidyoLocalCameraControlPTZStopNative(objPtr);
-    return result;
+    return VidyoLocalCameraControlPTZStopNative(objPtr);
   }
 
 
   public bool GetBacklightCompensation()
   {
-    bool result = VidyoLocalCameraGetBacklightCompensationNative(objPtr);
-    return result;
+    return VidyoLocalCameraGetBacklightCompensationNative(objPtr);
   }
 
 
@@ -305,8 +298,7 @@ LocalcameratradeoffprofileLow = 2,
 
   public LocalCamera.LocalCameraTradeOffProfile GetFramerateTradeOffProfile()
   {
-    LocalCamera.LocalCameraTradeOffProfile result = VidyoLocalCameraGetFramerateTradeOffProfileNative(objPtr);
-    return result;
+    return VidyoLocalCameraGetFramerateTradeOffProfileNative(objPtr);
   }
 
 
@@ -314,38 +306,33 @@ LocalcameratradeoffprofileLow = 2,
   {
     IntPtr resultPtr = VidyoLocalCameraGetIdNative(objPtr);
     // The native string is decoded as UTF-8.
-    String result = (String)MarshalPtrToUtf8.GetInstance().MarshalNativeToManaged(resultPtr);
-    return result;
+    return (String)MarshalPtrToUtf8.GetInstance().MarshalNativeToManaged(resultPtr);
   }
 
 
   public String GetName()
   {
     IntPtr resultPtr = VidyoLocalCameraGetNameNative(objPtr);
-    String result = (String)MarshalPtrToUtf8.GetInstance().MarshalNativeToManaged(resultPtr);
-    return result;
+    return (String)MarshalPtrToUtf8.GetInstance().MarshalNativeToManaged(resultPtr);
   }
 
 
   public LocalCamera.LocalCameraPosition GetPosition()
   {
-    LocalCamera.LocalCameraPosition result = VidyoLocalCameraGetPositionNative(objPtr);
-    return result;
+    return VidyoLocalCameraGetPositionNative(objPtr);
   }
 
 
   public String GetPreviewLabel()
   {
     IntPtr resultPtr = VidyoLocalCameraGetPreviewLabelNative(objPtr);
-    String result = (String)MarshalPtrToUtf8.GetInstance().MarshalNativeToManaged(resultPtr);
-    return result;
+    return (String)MarshalPtrToUtf8.GetInstance().MarshalNativeToManaged(resultPtr);
   }
 
 
   public LocalCamera.LocalCameraTradeOffProfile GetResolutionTradeOffProfile()
   {
-    LocalCamera.LocalCameraTradeOffProfile result = VidyoLocalCameraGetResolutionTradeOffProfileNative(objPtr);
-    return result;
+    return VidyoLocalCameraGetResolutionTradeOffProfileNative(objPtr);
   }
 
 
@@ -386,8 +373,7 @@ private OnGetVideoCapabilitiesComplete _mOnGetVideoCapabilitiesComplete;
     // replaces both the listener and the delegate, so a result is delivered to whichever listener
     // was registered last on this wrapper.
     _mOnGetVideoCapabilitiesComplete = new OnGetVideoCapabilitiesComplete(OnGetVideoCapabilitiesCompleteDelegate);
-    bool result = VidyoLocalCameraGetVideoCapabilitiesAsyncNative(objPtr, _mOnGetVideoCapabilitiesComplete);
-    return result;
+    return VidyoLocalCameraGetVideoCapabilitiesAsyncNative(objPtr, _mOnGetVideoCapabilitiesComplete);
   }
 
   /// <summary>
@@ -430,37 +416,32 @@ private OnGetVideoCapabilitiesComplete _mOnGetVideoCapabilitiesComplete;
 
   public bool IsControlDigital()
   {
-    bool result = VidyoLocalCameraIsControlDigitalNative(objPtr);
-    return result;
+    return VidyoLocalCameraIsControlDigitalNative(objPtr);
   }
 
 
   public bool IsPaused()
   {
-    bool result = VidyoLocalCameraIsPausedNative(objPtr);
-    return result;
+    return VidyoLocalCameraIsPausedNative(objPtr);
   }
 
 
   public bool IsSuspended()
   {
-    bool result = VidyoLocalCameraIsSuspendedNative(objPtr);
-    return result;
+    return VidyoLocalCameraIsSuspendedNative(objPtr);
   }
 
 
   public bool RemoveFromLocalRenderer(LocalRenderer localRenderer)
   {
     // As with adding, a null renderer is passed on as a zero pointer.
-    bool result = VidyoLocalCameraRemoveFromLocalRendererNative(objPtr, (localRenderer != null) ? localRenderer.GetObjectPtr() : IntPtr.Zero);
-    return result;
+    return VidyoLocalCameraRemoveFromLocalRendererNative(objPtr, (localRenderer != null) ? localRenderer.GetObjectPtr() : IntPtr.Zero);
   }
 
 
   public bool RemoveFromRemoteRenderer(RemoteRenderer remoteRenderer)
   {
-    bool result = VidyoLocalCameraRemoveFromRemoteRendererNative(objPtr, (remoteRenderer != null) ? remoteRenderer.GetObjectPtr() : IntPtr.Zero);
-    return result;
+    return VidyoLocalCameraRemoveFromRemoteRendererNative(objPtr, (remoteRenderer != null) ? remoteRenderer.GetObjectPtr() : IntPtr.Zero);
   }
 
 
@@ -472,22 +453,19 @@ private OnGetVideoCapabilitiesComplete _mOnGetVideoCapabilitiesComplete;
 
   public bool SetAspectRatioConstraint(UInt32 aspectRatioWidth, UInt32 aspectRatioHeight)
   {
-    bool result = VidyoLocalCameraSetAspectRatioConstraintNative(objPtr, aspectRatioWidth, aspectRatioHeight);
-    return result;
+    return VidyoLocalCameraSetAspectRatioConstraintNative(objPtr, aspectRatioWidth, aspectRatioHeight);
   }
 
 
   public bool SetBacklightCompensation(bool backlightCompensation)
   {
-    bool result = VidyoLocalCameraSetBacklightCompensationNative(objPtr, backlightCompensation);
-    return result;
+    return VidyoLocalCameraSetBacklightCompensationNative(objPtr, backlightCompensation);
   }
 
 
   public bool SetBoundsConstraint(UInt32 minWidth, UInt32 minHeight, UInt32 maxWidth, UInt32 maxHeight, ulong maxFrameInterval, ulong minFrameInterval, UInt32 aspectRatioWidth, UInt32 aspectRatioHeight, UInt32 temporalSpatialTradeOff)
   {
-    bool result = VidyoLocalCameraSetBoundsConstraintNative(objPtr, minWidth, minHeight, maxWidth, maxHeight, maxFrameInterval, minFrameInterval, aspectRatioWidth, aspectRatioHeight, temporalSpatialTradeOff);
-    return result;
+    return VidyoLocalCameraSetBoundsConstraintNative(objPtr, minWidth, minHeight, maxWidth, maxHeight, maxFrameInterval, minFrameInterval, aspectRatioWidth, aspectRatioHeight, temporalSpatialTradeOff);
   }
 
 
@@ -542,8 +520,7 @@ private OnGetVideoCapabilitiesComplete _mOnGetVideoCapabilitiesComplete;
   public bool SetControlCapabilities(CameraControlCapabilities caps)
   {
     // A null caps object is passed as a zero pointer.
-    bool result = VidyoLocalCameraSetControlCapabilitiesNative(objPtr, (caps != null) ? caps.GetObjectPtr() : IntPtr.Zero);
-    return result;
+    return VidyoLocalCameraSetControlCapabilitiesNative(objPtr, (caps != null) ? caps.GetObjectPtr() : IntPtr.Zero);
   }
 
 
@@ -555,37 +532,32 @@ private OnGetVideoCapabilitiesComplete _mOnGetVideoCapabilitiesComplete;
 
   public bool SetFramerateTradeOffProfile(LocalCamera.LocalCameraTradeOffProfile profile)
   {
-    bool result = VidyoLocalCameraSetFramerateTradeOffProfileNative(objPtr, profile);
-    return result;
+    return VidyoLocalCameraSetFramerateTradeOffProfileNative(objPtr, profile);
   }
 
 
   public bool SetMaxConstraint(UInt32 width, UInt32 height, ulong frameInterval)
   {
-    bool result = VidyoLocalCameraSetMaxConstraintNative(objPtr, width, height, frameInterval);
-    return result;
+    return VidyoLocalCameraSetMaxConstraintNative(objPtr, width, height, frameInterval);
   }
 
 
   public bool SetNudgeTimes(ulong panTime, ulong tiltTime, ulong zoomTime)
   {
-    bool result = VidyoLocalCameraSetNudgeTimesNative(objPtr, panTime, tiltTime, zoomTime);
-    return result;
+    return VidyoLocalCameraSetNudgeTimesNative(objPtr, panTime, tiltTime, zoomTime);
   }
 
 
   public bool SetOrientation(Device.DeviceOrientation orientation, bool lockOrientation)
   {
-    bool result = VidyoLocalCameraSetOrientationNative(objPtr, orientation, lockOrientation);
-    return result;
+    return VidyoLocalCameraSetOrientationNative(objPtr, orientation, lockOrientation);
   }
 
 
   public bool SetPositionInLocalRenderer(LocalRenderer localRenderer, Int32 x, Int32 y, UInt32 width, UInt32 height, ulong frameInterval)
   {
     // A null renderer is sent as a zero pointer. Position and size are passed through unchanged.
-    bool result = VidyoLocalCameraSetPositionInLocalRendererNative(objPtr, (localRenderer != null) ? localRenderer.GetObjectPtr() : IntPtr.Zero, x, y, width, height, frameInterval);
-    return result;
+    return VidyoLocalCameraSetPositionInLocalRendererNative(objPtr, (localRenderer != null) ? localRenderer.GetObjectPtr() : IntPtr.Zero, x, y, width, height, frameInterval);
   }
 
 
@@ -613,8 +585,7 @@ private OnGetVideoCapabilitiesComplete _mOnGetVideoCapabilitiesComplete;
 
   public bool SetResolutionTradeOffProfile(LocalCamera.LocalCameraTradeOffProfile profile)
   {
-    bool result = VidyoLocalCameraSetResolutionTradeOffProfileNative(objPtr, profile);
-    return result;
+    return VidyoLocalCameraSetResolutionTradeOffProfileNative(objPtr, profile);
   }
 
 
@@ -626,8 +597,7 @@ private OnGetVideoCapabilitiesComplete _mOnGetVideoCapabilitiesComplete;
 
   public bool ShowCameraControl(bool show)
   {
-    bool result = VidyoLocalCameraShowCameraControlNative(objPtr, show);
-    return result;
+    return VidyoLocalCameraShowCameraControlNative(objPtr, show);
   }
 
 }

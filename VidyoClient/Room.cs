@@ -93,9 +93,7 @@ namespace VidyoClient {
       _mOnIncomingEntered = new OnIncomingEntered(OnIncomingEnteredDelegate);
       _mOnIncomingExited = new OnIncomingExited(OnIncomingExitedDelegate);
 
-      bool returnValue = VidyoRoomAcceptIncomingNative(this.objPtr, _mOnIncomingEntered, _mOnIncomingExited);
-      
-      return returnValue;
+      return VidyoRoomAcceptIncomingNative(this.objPtr, _mOnIncomingEntered, _mOnIncomingExited);
     }
 
     public bool AcquireMediaRoute(IAcquireMediaRoute _iIAcquireMediaRoute) {
@@ -104,9 +102,7 @@ namespace VidyoClient {
       _mOnMediaRouteAcquired = new OnMediaRouteAcquired(OnMediaRouteAcquiredDelegate);
       _mOnMediaRouteAcquireFailed = new OnMediaRouteAcquireFailed(OnMediaRouteAcquireFailedDelegate);
 
-      bool returnValue = VidyoRoomAcquireMediaRouteNative(this.objPtr, _mOnMediaRouteAcquired, _mOnMediaRouteAcquireFailed);
-      
-      return returnValue;
+      return VidyoRoomAcquireMediaRouteNative(this.objPtr, _mOnMediaRouteAcquired, _mOnMediaRouteAcquireFailed);
     }
 
     public void AddLocalCamera(LocalCamera localCamera, bool removeOthers) {
@@ -201,8 +197,7 @@ namespace VidyoClient {
       Marshal.FreeHGlobal(in_userId);
       // The wrapper is created even when the native call returns IntPtr.Zero. Callers should check
       // its handle before using it.
-      VidyoClient.Room.RoomParticipantProfile returnValue = new VidyoClient.Room.RoomParticipantProfile(returnNativeValue);
-      return returnValue;
+      return new VidyoClient.Room.RoomParticipantProfile(returnNativeValue);
     }
 
     public void Delete(IDelete _iIDelete) {
@@ -222,8 +217,7 @@ namespace VidyoClient {
     }
 
     public bool DisableMedia() {
-      bool returnValue = VidyoRoomDisableMediaNative(this.objPtr);
-      return returnValue;
+      return VidyoRoomDisableMediaNative(this.objPtr);
     }
 
     public bool DismissAllRaisedHands(string requestId) {
@@ -271,9 +265,7 @@ namespace VidyoClient {
       _mOnMediaDisabled = new OnMediaDisabled(OnMediaDisabledDelegate);
 
 
-      bool returnValue = VidyoRoomEnableMediaNative(this.objPtr, _mOnMediaEnabled, _mOnMediaFailed, _mOnMediaDisabled);
-      
-      return returnValue;
+      return VidyoRoomEnableMediaNative(this.objPtr, _mOnMediaEnabled, _mOnMediaFailed, _mOnMediaDisabled);
     }
 
     /// <summary>
@@ -305,9 +297,7 @@ namespace VidyoClient {
       _mOnGetHistoryResults = new OnGetHistoryResults(OnGetHistoryResultsDelegate);
 
 
-      bool returnValue = VidyoRoomGetHistoryNative(this.objPtr, numMessages, _mOnGetHistoryResults);
-      
-      return returnValue;
+      return VidyoRoomGetHistoryNative(this.objPtr, numMessages, _mOnGetHistoryResults);
     }
 
     public bool GetHistoryById(long messageId, uint numMessagesBefore, uint numMessagesAfter, IGetHistory _iIGetHistory) {
@@ -316,9 +306,7 @@ namespace VidyoClient {
       _mOnGetHistoryResults = new OnGetHistoryResults(OnGetHistoryResultsDelegate);
 
 
-      bool returnValue = VidyoRoomGetHistoryByIdNative(this.objPtr, messageId, numMessagesBefore, numMessagesAfter, _mOnGetHistoryResults);
-      
-      return returnValue;
+      return VidyoRoomGetHistoryByIdNative(this.objPtr, messageId, numMessagesBefore, numMessagesAfter, _mOnGetHistoryResults);
     }
 
     public bool GetHistoryByTime(ulong time, uint numMessagesBefore, uint numMessagesAfter, IGetHistory _iIGetHistory) {
@@ -327,9 +315,7 @@ namespace VidyoClient {
       _mOnGetHistoryResults = new OnGetHistoryResults(OnGetHistoryResultsDelegate);
 
 
-      bool returnValue = VidyoRoomGetHistoryByTimeNative(this.objPtr, time, numMessagesBefore, numMessagesAfter, _mOnGetHistoryResults);
-      
-      return returnValue;
+      return VidyoRoomGetHistoryByTimeNative(this.objPtr, time, numMessagesBefore, numMessagesAfter, _mOnGetHistoryResults);
     }
 
     public string GetId() {
@@ -337,8 +323,7 @@ namespace VidyoClient {
       IntPtr returnNativeValue = VidyoRoomGetIdNative(this.objPtr);
       // The native UTF-8 string is converted into a managed string. The returned value does not
       // depend on the native pointer after this line.
-      string returnValue = (string)(MarshalPtrToUtf8.GetInstance().MarshalNativeToManaged(returnNativeValue));
-      return returnValue;
+      return (string)(MarshalPtrToUtf8.GetInstance().MarshalNativeToManaged(returnNativeValue));
     }
 
     public bool GetRoomProperties(IGetRoomProperties _iIGetRoomProperties) {
@@ -347,9 +332,7 @@ namespace VidyoClient {
       _mOnGetRoomPropertiesResult = new OnGetRoomPropertiesResult(OnGetRoomPropertiesResultDelegate);
 
 
-      bool returnValue = VidyoRoomGetRoomPropertiesNative(this.objPtr, _mOnGetRoomPropertiesResult);
-      
-      return returnValue;
+      return VidyoRoomGetRoomPropertiesNative(this.objPtr, _mOnGetRoomPropertiesResult);
     }
 
     /// <summary>
@@ -406,18 +389,15 @@ namespace VidyoClient {
 
     public VidyoClient.Room.RoomShowThrottle GetShowThrottle() {
       
-      VidyoClient.Room.RoomShowThrottle returnValue = VidyoRoomGetShowThrottleNative(this.objPtr);
-      return returnValue;
+      return VidyoRoomGetShowThrottleNative(this.objPtr);
     }
 
     public uint GetShowThrottleTimerInterval() {
-      uint returnValue = VidyoRoomGetShowThrottleTimerIntervalNative(this.objPtr);
-      return returnValue;
+      return VidyoRoomGetShowThrottleTimerIntervalNative(this.objPtr);
     }
 
     public uint GetShowThrottleWindowSizeChangeThreshold() {
-      uint returnValue = VidyoRoomGetShowThrottleWindowSizeChangeThresholdNative(this.objPtr);
-      return returnValue;
+      return VidyoRoomGetShowThrottleWindowSizeChangeThresholdNative(this.objPtr);
     }
 
     /// <summary>
@@ -426,8 +406,7 @@ namespace VidyoClient {
     /// </summary>
     public VidyoClient.Room.RoomType GetType() {
       
-      VidyoClient.Room.RoomType returnValue = VidyoRoomGetTypeNative(this.objPtr);
-      return returnValue;
+      return VidyoRoomGetTypeNative(this.objPtr);
     }
 
     /// <summary>
@@ -518,8 +497,7 @@ namespace VidyoClient {
     }
 
     public bool Leave() {
-      bool returnValue = VidyoRoomLeaveNative(this.objPtr);
-      return returnValue;
+      return VidyoRoomLeaveNative(this.objPtr);
     }
 
     public bool LockRoom(ILockRoom _iILockRoom) {
@@ -528,9 +506,7 @@ namespace VidyoClient {
       _mOnLockRoomResult = new OnLockRoomResult(OnLockRoomResultDelegate);
 
 
-      bool returnValue = VidyoRoomLockRoomNative(this.objPtr, _mOnLockRoomResult);
-      
-      return returnValue;
+      return VidyoRoomLockRoomNative(this.objPtr, _mOnLockRoomResult);
     }
 
     public bool MessageSearch(string searchText, uint index, uint pageSize, IMessageSearch _iIMessageSearch) {
@@ -550,9 +526,7 @@ namespace VidyoClient {
       _mOnRecordingServicePauseResult = new OnRecordingServicePauseResult(OnRecordingServicePauseResultDelegate);
 
 
-      bool returnValue = VidyoRoomPauseRecordingNative(this.objPtr, _mOnRecordingServicePauseResult);
-      
-      return returnValue;
+      return VidyoRoomPauseRecordingNative(this.objPtr, _mOnRecordingServicePauseResult);
     }
 
     public bool RaiseHand(IRaiseHand _iIRaiseHand, string requestId) {
@@ -572,9 +546,7 @@ namespace VidyoClient {
       _mOnConferenceModeChanged = new OnConferenceModeChanged(OnConferenceModeChangedDelegate);
 
 
-      bool returnValue = VidyoRoomRegisterConferenceModeEventListenerNative(this.objPtr, _mOnConferenceModeChanged);
-      
-      return returnValue;
+      return VidyoRoomRegisterConferenceModeEventListenerNative(this.objPtr, _mOnConferenceModeChanged);
     }
 
     public bool RegisterConnectionPropertiesEventListener(IRegisterConnectionPropertiesEventListener _iIRegisterConnectionPropertiesEventListener) {
@@ -583,9 +555,7 @@ namespace VidyoClient {
       _mOnConnectionPropertiesChanged = new OnConnectionPropertiesChanged(OnConnectionPropertiesChangedDelegate);
 
 
-      bool returnValue = VidyoRoomRegisterConnectionPropertiesEventListenerNative(this.objPtr, _mOnConnectionPropertiesChanged);
-      
-      return returnValue;
+      return VidyoRoomRegisterConnectionPropertiesEventListenerNative(this.objPtr, _mOnConnectionPropertiesChanged);
     }
 
     public bool RegisterHostEventListener(IRegisterHostEventListener _iIRegisterHostEventListener) {
@@ -594,9 +564,7 @@ namespace VidyoClient {
       _mOnConferenceHostStatusChanged = new OnConferenceHostStatusChanged(OnConferenceHostStatusChangedDelegate);
 
 
-      bool returnValue = VidyoRoomRegisterHostEventListenerNative(this.objPtr, _mOnConferenceHostStatusChanged);
-      
-      return returnValue;
+      return VidyoRoomRegisterHostEventListenerNative(this.objPtr, _mOnConferenceHostStatusChanged);
     }
 
     public bool RegisterLectureModeEventListener(IRegisterLectureModeEventListener _iIRegisterLectureModeEventListener) {
@@ -606,9 +574,7 @@ namespace VidyoClient {
       _mOnHandRaised = new OnHandRaised(OnHandRaisedDelegate);
 
 
-      bool returnValue = VidyoRoomRegisterLectureModeEventListenerNative(this.objPtr, _mOnPresenterChanged, _mOnHandRaised);
-      
-      return returnValue;
+      return VidyoRoomRegisterLectureModeEventListenerNative(this.objPtr, _mOnPresenterChanged, _mOnHandRaised);
     }
 
     public bool RegisterMessageEventListener(IRegisterMessageEventListener _iIRegisterMessageEventListener) {
@@ -620,9 +586,7 @@ namespace VidyoClient {
       _mOnMessageTypingIndication = new OnMessageTypingIndication(OnMessageTypingIndicationDelegate);
 
 
-      bool returnValue = VidyoRoomRegisterMessageEventListenerNative(this.objPtr, _mOnMessageReceived, _mOnMessageAcknowledged, _mOnMessageRead, _mOnMessageTypingIndication);
-      
-      return returnValue;
+      return VidyoRoomRegisterMessageEventListenerNative(this.objPtr, _mOnMessageReceived, _mOnMessageAcknowledged, _mOnMessageRead, _mOnMessageTypingIndication);
     }
 
     public bool RegisterModerationCommandEventListener(IRegisterModerationCommandEventListener _iIRegisterModerationCommandEventListener) {
@@ -631,9 +595,7 @@ namespace VidyoClient {
       _mOnModerationCommandReceived = new OnModerationCommandReceived(OnModerationCommandReceivedDelegate);
 
 
-      bool returnValue = VidyoRoomRegisterModerationCommandEventListenerNative(this.objPtr, _mOnModerationCommandReceived);
-      
-      return returnValue;
+      return VidyoRoomRegisterModerationCommandEventListenerNative(this.objPtr, _mOnModerationCommandReceived);
     }
 
     public bool RegisterModerationResultEventListener(IRegisterModerationResultEventListener _iIRegisterModerationResultEventListener) {
@@ -642,9 +604,7 @@ namespace VidyoClient {
       _mOnModerationResult = new OnModerationResult(OnModerationResultDelegate);
 
 
-      bool returnValue = VidyoRoomRegisterModerationResultEventListenerNative(this.objPtr, _mOnModerationResult);
-      
-      return returnValue;
+      return VidyoRoomRegisterModerationResultEventListenerNative(this.objPtr, _mOnModerationResult);
     }
 
     /// <summary>
@@ -663,9 +623,7 @@ namespace VidyoClient {
 
       // The same four callbacks as in the constructor are passed here, now with a listener stored
       // to receive them.
-      bool returnValue = VidyoRoomRegisterParticipantEventListenerNative(this.objPtr, _mOnParticipantJoined, _mOnParticipantLeft, _mOnDynamicParticipantChanged, _mOnLoudestParticipantChanged);
-      
-      return returnValue;
+      return VidyoRoomRegisterParticipantEventListenerNative(this.objPtr, _mOnParticipantJoined, _mOnParticipantLeft, _mOnDynamicParticipantChanged, _mOnLoudestParticipantChanged);
     }
 
     public bool RegisterPipEventListener(IRegisterPipEventListener _iIRegisterPipEventListener) {
@@ -674,9 +632,7 @@ namespace VidyoClient {
       _mOnPipLocationChanged = new OnPipLocationChanged(OnPipLocationChangedDelegate);
 
 
-      bool returnValue = VidyoRoomRegisterPipEventListenerNative(this.objPtr, _mOnPipLocationChanged);
-      
-      return returnValue;
+      return VidyoRoomRegisterPipEventListenerNative(this.objPtr, _mOnPipLocationChanged);
     }
 
     public bool RegisterRecorderInCallEventListener(IRegisterRecorderInCallEventListener _iIRegisterRecorderInCallEventListener) {
@@ -685,9 +641,7 @@ namespace VidyoClient {
       _mRecorderInCall = new RecorderInCall(RecorderInCallDelegate);
 
 
-      bool returnValue = VidyoRoomRegisterRecorderInCallEventListenerNative(this.objPtr, _mRecorderInCall);
-      
-      return returnValue;
+      return VidyoRoomRegisterRecorderInCallEventListenerNative(this.objPtr, _mRecorderInCall);
     }
 
     public bool RegisterResourceManagerEventListener(IRegisterResourceManagerEventListener _iIRegisterResourceManagerEventListener) {
@@ -697,9 +651,7 @@ namespace VidyoClient {
       _mOnMaxRemoteSourcesChanged = new OnMaxRemoteSourcesChanged(OnMaxRemoteSourcesChangedDelegate);
 
 
-      bool returnValue = VidyoRoomRegisterResourceManagerEventListenerNative(this.objPtr, _mOnAvailableResourcesChanged, _mOnMaxRemoteSourcesChanged);
-      
-      return returnValue;
+      return VidyoRoomRegisterResourceManagerEventListenerNative(this.objPtr, _mOnAvailableResourcesChanged, _mOnMaxRemoteSourcesChanged);
     }
 
     public bool RegisterRoomPropertiesEventListener(IRegisterRoomPropertiesEventListener _iIRegisterRoomPropertiesEventListener) {
@@ -708,9 +660,7 @@ namespace VidyoClient {
       _mOnRoomPropertiesChanged = new OnRoomPropertiesChanged(OnRoomPropertiesChangedDelegate);
 
 
-      bool returnValue = VidyoRoomRegisterRoomPropertiesEventListenerNative(this.objPtr, _mOnRoomPropertiesChanged);
-      
-      return returnValue;
+      return VidyoRoomRegisterRoomPropertiesEventListenerNative(this.objPtr, _mOnRoomPropertiesChanged);
     }
 
     public bool RegisterSubjectEventListener(IRegisterSubjectEventListener _iIRegisterSubjectEventListener) {
@@ -719,9 +669,7 @@ namespace VidyoClient {
       _mOnSetSubject = new OnSetSubject(OnSetSubjectDelegate);
 
 
-      bool returnValue = VidyoRoomRegisterSubjectEventListenerNative(this.objPtr, _mOnSetSubject);
-      
-      return returnValue;
+      return VidyoRoomRegisterSubjectEventListenerNative(this.objPtr, _mOnSetSubject);
     }
 
     public bool RegisterUnprocessedAudioEventListener(IRegisterUnprocessedAudioEventListener _iIRegisterUnprocessedAudioEventListener) {
@@ -731,14 +679,11 @@ namespace VidyoClient {
       _mOnUnprocessedAudioStarted = new OnUnprocessedAudioStarted(OnUnprocessedAudioStartedDelegate);
 
 
-      bool returnValue = VidyoRoomRegisterUnprocessedAudioEventListenerNative(this.objPtr, _mOnUnprocessedAudioSupportChanged, _mOnUnprocessedAudioStarted);
-      
-      return returnValue;
+      return VidyoRoomRegisterUnprocessedAudioEventListenerNative(this.objPtr, _mOnUnprocessedAudioSupportChanged, _mOnUnprocessedAudioStarted);
     }
 
     public bool RejectIncoming() {
-      bool returnValue = VidyoRoomRejectIncomingNative(this.objPtr);
-      return returnValue;
+      return VidyoRoomRejectIncomingNative(this.objPtr);
     }
 
     public void RemoveLocalCamera(LocalCamera localCamera) {
