@@ -471,7 +471,7 @@ private OnGetVideoCapabilitiesComplete _mOnGetVideoCapabilitiesComplete;
 
   public bool SetCapabilitiesConstraint(List<VideoCapability> capabilities, UInt32 temporalSpatialTradeOff)
   {
-    IntPtr capabilitiesArray = VidyoLocalCameraVectorVidyoVideoCapabilityAllocateNative();
+    IntPtr capabilitiesVector = VidyoLocalCameraVectorVidyoVideoCapabilityAllocateNative();
     Int32 capabilitiesSize = 0;
     // One pointer slot per capability. Three capabilities on 64-bit allocate 24 bytes. A null list
     // throws here, before anything native is allocated. An empty list gives a zero-byte buffer and
@@ -482,13 +482,13 @@ private OnGetVideoCapabilitiesComplete _mOnGetVideoCapabilitiesComplete;
       Marshal.WriteIntPtr(unmanagedArrayCapabilities + capabilitiesSize*Marshal.SizeOf(unmanagedArrayCapabilities), capabilitiesElement.GetObjectPtr());
       capabilitiesSize++;
     }
-    VidyoLocalCameraSetCapabilitiesConstraintSetcapabilitiesArrayNative(capabilitiesArray, unmanagedArrayCapabilities, capabilitiesSize);
+    VidyoLocalCameraSetCapabilitiesConstraintSetcapabilitiesArrayNative(capabilitiesVector, unmanagedArrayCapabilities, capabilitiesSize);
     // The temporary buffer is released before the constraint call, so only the vector carries the
     // entries onward.
     Marshal.FreeHGlobal(unmanagedArrayCapabilities);
-    bool result = VidyoLocalCameraSetCapabilitiesConstraintNative(objPtr, capabilitiesArray, temporalSpatialTradeOff);
+    bool result = VidyoLocalCameraSetCapabilitiesConstraintNative(objPtr, capabilitiesVector, temporalSpatialTradeOff);
     // The vector is deallocated after the constraint call returns, whatever the result.
-    VidyoLocalCameraVectorVidyoVideoCapabilityDeallocateNative(capabilitiesArray);
+    VidyoLocalCameraVectorVidyoVideoCapabilityDeallocateNative(capabilitiesVector);
     return result;
   }
 
@@ -499,7 +499,7 @@ private OnGetVideoCapabilitiesComplete _mOnGetVideoCapabilitiesComplete;
   /// </summary>
   public bool SetConstraints(UInt32 minWidth, UInt32 minHeight, UInt32 maxWidth, UInt32 maxHeight, UInt32 maxFrameInterval, UInt32 minFrameInterval, UInt32 aspectRatioWidth, UInt32 aspectRatioHeight, UInt32 temporalSpatialTradeOff, List<VideoCapability> capabilities)
   {
-    IntPtr capabilitiesArray = VidyoLocalCameraVectorVidyoVideoCapabilityAllocateNative();
+    IntPtr capabilitiesVector = VidyoLocalCameraVectorVidyoVideoCapabilityAllocateNative();
     Int32 capabilitiesSize = 0;
     // Same layout as SetCapabilitiesConstraint: one pointer slot per capability, and a null list
     // throws.
@@ -509,10 +509,10 @@ private OnGetVideoCapabilitiesComplete _mOnGetVideoCapabilitiesComplete;
       Marshal.WriteIntPtr(unmanagedArrayCapabilities + capabilitiesSize*Marshal.SizeOf(unmanagedArrayCapabilities), capabilitiesElement.GetObjectPtr());
       capabilitiesSize++;
     }
-    VidyoLocalCameraSetConstraintsSetcapabilitiesArrayNative(capabilitiesArray, unmanagedArrayCapabilities, capabilitiesSize);
+    VidyoLocalCameraSetConstraintsSetcapabilitiesArrayNative(capabilitiesVector, unmanagedArrayCapabilities, capabilitiesSize);
     Marshal.FreeHGlobal(unmanagedArrayCapabilities);
-    bool result = VidyoLocalCameraSetConstraintsNative(objPtr, minWidth, minHeight, maxWidth, maxHeight, maxFrameInterval, minFrameInterval, aspectRatioWidth, aspectRatioHeight, temporalSpatialTradeOff, capabilitiesArray);
-    VidyoLocalCameraVectorVidyoVideoCapabilityDeallocateNative(capabilitiesArray);
+    bool result = VidyoLocalCameraSetConstraintsNative(objPtr, minWidth, minHeight, maxWidth, maxHeight, maxFrameInterval, minFrameInterval, aspectRatioWidth, aspectRatioHeight, temporalSpatialTradeOff, capabilitiesVector);
+    VidyoLocalCameraVectorVidyoVideoCapabilityDeallocateNative(capabilitiesVector);
     return result;
   }
 

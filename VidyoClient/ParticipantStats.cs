@@ -153,45 +153,45 @@ namespace VidyoClient
             {
                 objPtr = VidyoParticipantStatsConstructCopyNative(obj);
             }
-            System.Collections.Generic.List<RemoteVideoSourceStats> tremoteCameraStatsList = new System.Collections.Generic.List<RemoteVideoSourceStats>();
-            int tremoteCameraStatsArrayCount = 0;
+            System.Collections.Generic.List<RemoteVideoSourceStats> remoteCameraStatsList = new System.Collections.Generic.List<RemoteVideoSourceStats>();
+            int remoteCameraStatsArrayCount = 0;
             // The count comes back through the ref parameter. It stays 0 if nothing is reported,
             // which leaves the loop below empty.
-            IntPtr tremoteCameraStatsArray = VidyoParticipantStatsGetremoteCameraStatsArrayNative(VidyoParticipantStatsGetremoteCameraStatsNative(objPtr), ref tremoteCameraStatsArrayCount);
-            for (int i = 0; i < tremoteCameraStatsArrayCount; ++i)
+            IntPtr remoteCameraStatsArray = VidyoParticipantStatsGetremoteCameraStatsArrayNative(VidyoParticipantStatsGetremoteCameraStatsNative(objPtr), ref remoteCameraStatsArrayCount);
+            for (int i = 0; i < remoteCameraStatsArrayCount; ++i)
             {
                 // The stride is the size of one pointer, because the native array holds element
                 // pointers. Each element wrapper makes its own copy of the object it is given.
-                RemoteVideoSourceStats stats = new RemoteVideoSourceStats(Marshal.ReadIntPtr(tremoteCameraStatsArray + (i * Marshal.SizeOf(tremoteCameraStatsArray))));
-                tremoteCameraStatsList.Add(stats);
+                RemoteVideoSourceStats stats = new RemoteVideoSourceStats(Marshal.ReadIntPtr(remoteCameraStatsArray + (i * Marshal.SizeOf(remoteCameraStatsArray))));
+                remoteCameraStatsList.Add(stats);
             }
-            System.Collections.Generic.List<RemoteMicrophoneStats> tremoteMicrophoneStatsList = new System.Collections.Generic.List<RemoteMicrophoneStats>();
-            int tremoteMicrophoneStatsArrayCount = 0;
-            IntPtr tremoteMicrophoneStatsArray = VidyoParticipantStatsGetremoteMicrophoneStatsArrayNative(VidyoParticipantStatsGetremoteMicrophoneStatsNative(objPtr), ref tremoteMicrophoneStatsArrayCount);
-            for (int i = 0; i < tremoteMicrophoneStatsArrayCount; ++i)
+            System.Collections.Generic.List<RemoteMicrophoneStats> remoteMicrophoneStatsList = new System.Collections.Generic.List<RemoteMicrophoneStats>();
+            int remoteMicrophoneStatsArrayCount = 0;
+            IntPtr remoteMicrophoneStatsArray = VidyoParticipantStatsGetremoteMicrophoneStatsArrayNative(VidyoParticipantStatsGetremoteMicrophoneStatsNative(objPtr), ref remoteMicrophoneStatsArrayCount);
+            for (int i = 0; i < remoteMicrophoneStatsArrayCount; ++i)
             {
-                RemoteMicrophoneStats stats = new RemoteMicrophoneStats(Marshal.ReadIntPtr(tremoteMicrophoneStatsArray + (i * Marshal.SizeOf(tremoteMicrophoneStatsArray))));
-                tremoteMicrophoneStatsList.Add(stats);
+                RemoteMicrophoneStats stats = new RemoteMicrophoneStats(Marshal.ReadIntPtr(remoteMicrophoneStatsArray + (i * Marshal.SizeOf(remoteMicrophoneStatsArray))));
+                remoteMicrophoneStatsList.Add(stats);
             }
-            System.Collections.Generic.List<RemoteVideoSourceStats> tremoteWindowShareStatsList = new System.Collections.Generic.List<RemoteVideoSourceStats>();
-            int tremoteWindowShareStatsArrayCount = 0;
-            IntPtr tremoteWindowShareStatsArray = VidyoParticipantStatsGetremoteWindowShareStatsArrayNative(VidyoParticipantStatsGetremoteWindowShareStatsNative(objPtr), ref tremoteWindowShareStatsArrayCount);
-            for (int i = 0; i < tremoteWindowShareStatsArrayCount; ++i)
+            System.Collections.Generic.List<RemoteVideoSourceStats> remoteWindowShareStatsList = new System.Collections.Generic.List<RemoteVideoSourceStats>();
+            int remoteWindowShareStatsArrayCount = 0;
+            IntPtr remoteWindowShareStatsArray = VidyoParticipantStatsGetremoteWindowShareStatsArrayNative(VidyoParticipantStatsGetremoteWindowShareStatsNative(objPtr), ref remoteWindowShareStatsArrayCount);
+            for (int i = 0; i < remoteWindowShareStatsArrayCount; ++i)
             {
-                RemoteVideoSourceStats stats = new RemoteVideoSourceStats(Marshal.ReadIntPtr(tremoteWindowShareStatsArray + (i * Marshal.SizeOf(tremoteWindowShareStatsArray))));
-                tremoteWindowShareStatsList.Add(stats);
+                RemoteVideoSourceStats stats = new RemoteVideoSourceStats(Marshal.ReadIntPtr(remoteWindowShareStatsArray + (i * Marshal.SizeOf(remoteWindowShareStatsArray))));
+                remoteWindowShareStatsList.Add(stats);
             }
             id = (System.String)MarshalPtrToUtf8.GetInstance().MarshalNativeToManaged(VidyoParticipantStatsGetidNative(objPtr));
             name = (System.String)MarshalPtrToUtf8.GetInstance().MarshalNativeToManaged(VidyoParticipantStatsGetnameNative(objPtr));
-            remoteCameraStats = tremoteCameraStatsList;
-            remoteMicrophoneStats = tremoteMicrophoneStatsList;
-            remoteWindowShareStats = tremoteWindowShareStatsList;
+            remoteCameraStats = remoteCameraStatsList;
+            remoteMicrophoneStats = remoteMicrophoneStatsList;
+            remoteWindowShareStats = remoteWindowShareStatsList;
             userId = (System.String)MarshalPtrToUtf8.GetInstance().MarshalNativeToManaged(VidyoParticipantStatsGetuserIdNative(objPtr));
             // The native arrays are released only after every element has been copied into its own
             // wrapper, so the managed lists never point into freed memory.
-            VidyoParticipantStatsFreeremoteWindowShareStatsArrayNative(tremoteWindowShareStatsArray, tremoteWindowShareStatsArrayCount);
-            VidyoParticipantStatsFreeremoteMicrophoneStatsArrayNative(tremoteMicrophoneStatsArray, tremoteMicrophoneStatsArrayCount);
-            VidyoParticipantStatsFreeremoteCameraStatsArrayNative(tremoteCameraStatsArray, tremoteCameraStatsArrayCount);
+            VidyoParticipantStatsFreeremoteWindowShareStatsArrayNative(remoteWindowShareStatsArray, remoteWindowShareStatsArrayCount);
+            VidyoParticipantStatsFreeremoteMicrophoneStatsArrayNative(remoteMicrophoneStatsArray, remoteMicrophoneStatsArrayCount);
+            VidyoParticipantStatsFreeremoteCameraStatsArrayNative(remoteCameraStatsArray, remoteCameraStatsArrayCount);
         }
 
         /// <summary>
