@@ -35,20 +35,20 @@ namespace VidyoClient
 		public IntPtr GetObjectPtr()
 		{
 			// Null fields are passed as empty strings.
-			IntPtr caFileContentPtr = MarshalPtrToUtf8.GetInstance().MarshalManagedToNative(caFileContent ?? String.Empty);  // dispose R1
-			IntPtr caFilePathPtr = MarshalPtrToUtf8.GetInstance().MarshalManagedToNative(caFilePath ?? String.Empty);  // dispose R2
+			IntPtr caFileContentPtr = MarshalPtrToUtf8.GetInstance().MarshalManagedToNative(caFileContent ?? String.Empty);
+			IntPtr caFilePathPtr = MarshalPtrToUtf8.GetInstance().MarshalManagedToNative(caFilePath ?? String.Empty);
 
 			VidyoNetworkServiceCAInfoSetcaFileContentNative(objPtr, caFileContentPtr);
 			VidyoNetworkServiceCAInfoSetcaFilePathNative(objPtr, caFilePathPtr);
 
 			// Both UTF-8 buffers are freed as soon as the setters return.
-			Marshal.FreeHGlobal(caFilePathPtr);  // R2
-			Marshal.FreeHGlobal(caFileContentPtr);  // R1
+			Marshal.FreeHGlobal(caFilePathPtr);
+			Marshal.FreeHGlobal(caFileContentPtr);
 
 			return objPtr;
 		}
 
-		public NetworkServiceCAInfo(IntPtr obj)    // F
+		public NetworkServiceCAInfo(IntPtr obj)
 		{
 			if (obj == IntPtr.Zero)
 			{
@@ -68,7 +68,7 @@ namespace VidyoClient
 		/// Releases only the object this instance built. Pointers returned by GetObjectPtr are
 		/// invalid afterwards.
 		/// </summary>
-		~NetworkServiceCAInfo()   // D
+		~NetworkServiceCAInfo()
 		{
 			VidyoNetworkServiceCAInfoDestructNative(objPtr);
 		}
