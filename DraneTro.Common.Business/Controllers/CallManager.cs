@@ -333,7 +333,7 @@ namespace DraneTro.Common.Business.Controllers
             var disconnectCode = GetCallResponseFromCallState(call);
             var isPatientAlreadyDisconnected = call.CallState == CallState.Disconnected;
             // The state is read into disconnectCode and isPatientAlreadyDisconnected before being
-            // overwritten with CLOSED, so both still reflect the state the call was in before this
+            // overwritten with Disconnected, so both still reflect the state the call was in before this
             // disconnect.
             call.CallState = CallState.Disconnected;
             var patientDeviceUserType = DeviceUserType.Patient;
@@ -408,8 +408,8 @@ namespace DraneTro.Common.Business.Controllers
 
         /// <summary>
         /// Only a patient build distinguishes reject and no-answer. A provider build always reports
-        /// PATIENT_DISCONNECTED. Any other state, including BUSY and IN_CALL, falls to
-        /// PATIENT_DISCONNECTED as well.
+        /// HangUp. Any other state, including Busy and Ongoing, falls to
+        /// HangUp as well.
         /// </summary>
         private CallResponseCode GetCallResponseFromCallState(ICall call)
         {
@@ -421,8 +421,8 @@ namespace DraneTro.Common.Business.Controllers
                     case CallState.Declined:
                         return CallResponseCode.Declined;
                     case CallState.NoAnswer:
-                        // A DROPPED state is what UpdateOutgoingCallStatus sets on NO_ANSWER, so
-                        // here it maps back to NO_ANSWER.
+                        // A NoAnswer state is what UpdateOutgoingCallStatus sets on NoAnswer, so
+                        // here it maps back to NoAnswer.
                         return CallResponseCode.NoAnswer;
                     default:
                         return CallResponseCode.HangUp;
@@ -570,8 +570,8 @@ namespace DraneTro.Common.Business.Controllers
 
             // call platform specific handler
             var incomingCall = Calls[callGuid];
-            // Answer does not change CallState here. The transition to IN_CALL happens in
-            // UpdateOutgoingCallStatus on ANSWER.
+            // Answer does not change CallState here. The transition to Ongoing happens in
+            // UpdateOutgoingCallStatus on Accepted.
             this._platformSpecificController.CallAction = CallAction.Answer_Incoming;
             var patientDeviceUserType = DeviceUserType.Patient;
             var providerDeviceUserType = DeviceUserType.Provider;

@@ -191,7 +191,7 @@ namespace DraneTro.Common.Business.ViewModels
                 _platformSpecificController.AuthenticationGuid = otpResponse.AuthenticationId;
                 _logger.LogMessage(LogLevel.Information, Helpers.Constants.MODULE_NAME, nameof(PatientOTPVerificationViewModel), "Authentication ID saved.");
 
-                //Launch HomePatientView
+                //Launch Appointments
                 _navigationHelper.SetMainPage<Device>(NavigationView.Appointments, CurrentDevice);
             }
             else

@@ -123,8 +123,8 @@ namespace DraneTro.Patient.Droid.Connectivity
         {
             switch (callResponseCode)
             {
-                // This response code leaves the call reported as Connected instead of ending it,
-                // so listeners already in Connected see no change.
+                // This response code leaves the call reported as Accepted instead of ending it,
+                // so listeners already in Accepted see no change.
                 case CallResponseCode.Accepted:
                     return CallState.Accepted;
                 case CallResponseCode.Failed:
@@ -165,7 +165,7 @@ namespace DraneTro.Patient.Droid.Connectivity
 
         public void Unhold()
         {
-            // Resuming goes to Resumed, not Connected, so listeners can tell a resumed call from a
+            // Resuming goes to Ongoing, not Accepted, so listeners can tell a resumed call from a
             // newly answered one.
             CallState = CallState.Ongoing;
         }

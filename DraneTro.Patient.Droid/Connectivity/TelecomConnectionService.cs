@@ -67,11 +67,11 @@ namespace DraneTro.Patient.Droid.Connectivity
                                HasVideo = notificationMessage.HasVideo,
                                OtherEndName = "Bluebird Clinic"
                            };
-                // The call is added before the state changes to Alerting, so the timeout task
+                // The call is added before the state changes to RingingOnOtherEnd, so the timeout task
                 // below always finds it under call.Id.
                 callManagerService.Calls.Add(call.Id, call);
                 call.CallState = CallState.RingingOnOtherEnd;
-                // Unanswered-call timer: if the call is still Alerting after 60 s, it is
+                // Unanswered-call timer: if the call is still RingingOnOtherEnd after 60 s, it is
                 // disconnected as timed out, reported as no-answer and rejected on the telecom
                 // side.
                 System.Threading.Tasks.Task.Run(async () =>

@@ -94,8 +94,8 @@ namespace DraneTro.Patient.Droid.FirebaseMessaging
                         SendIncomingCallNotification(notificationMessage);
                         break;
                     case NotificationMessageType.ConnectionDisconnected:
-                        // Every provider response is passed on as REJECTED. Because of this, the
-                        // ACCEPTED and REJECTED_BY_OTHER_DEVICE branches further down are not
+                        // Every provider response is passed on as Declined. Because of this, the
+                        // Accepted and RejectedByOtherDevice branches further down are not
                         // reached from this call site.
                         SendOutgoingCallResponseReceived(notificationMessage, CallResponseCode.Declined, call);
                         break;
@@ -122,7 +122,7 @@ namespace DraneTro.Patient.Droid.FirebaseMessaging
 
                 await callManager.UpdateOutgoingCallStatus(call.Id, connectionResponse);
 
-                // For any response other than REJECTED_BY_OTHER_DEVICE, the ringing notification
+                // For any response other than RejectedByOtherDevice, the ringing notification
                 // is dismissed after the status update is awaited.
                 if (connectionResponse != CallResponseCode.RejectedByOtherDevice)
                 {
@@ -317,7 +317,7 @@ namespace DraneTro.Patient.Droid.FirebaseMessaging
             };
 
             // The call must be registered before it rings, so that lookups by conversation id made
-            // by later messages (such as PROVIDER_RESPONSE) and by the intent receivers can find
+            // by later messages (such as ConnectionDisconnected) and by the intent receivers can find
             // it.
             callManager.Calls.Add(call.Id, call);
 

@@ -28,7 +28,7 @@ namespace DraneTro.Patient.MobileUI.Views
         {
             InitializeComponent();
             // ViewModel and BindingContext get the same instance, so the XAML bindings (IsBusy,
-            // NavigateBackCommand) act on the object that callers reach through IView.
+            // BackCommand) act on the object that callers reach through IView.
             ViewModel = appointmentsViewModel;
             BindingContext = appointmentsViewModel;
             _platformSpecificHelper = platformSpecificHelper;
