@@ -222,21 +222,21 @@ namespace DraneTro.Patient.Droid
         private void RequestPermissionsIfNecessary()
         {
             // Below API 26 no permissions are requested at runtime here.
-            if ((int)Android.OS.Build.VERSION.SdkInt < 26)
+            if (Android.OS.Build.VERSION.SdkInt < Android.OS.BuildVersionCodes.O)
                 return;
 
             var permissions = new List<string>();
 
-            if (ContextCompat.CheckSelfPermission(this, Android.Manifest.Permission.RecordAudio) == (int)Android.Content.PM.Permission.Denied)
+            if (ContextCompat.CheckSelfPermission(this, Android.Manifest.Permission.RecordAudio) == Android.Content.PM.Permission.Denied)
                 permissions.Add(Android.Manifest.Permission.RecordAudio);
 
-            if (ContextCompat.CheckSelfPermission(this, Android.Manifest.Permission.Camera) == (int)Android.Content.PM.Permission.Denied)
+            if (ContextCompat.CheckSelfPermission(this, Android.Manifest.Permission.Camera) == Android.Content.PM.Permission.Denied)
                 permissions.Add(Android.Manifest.Permission.Camera);
 
-            if (ContextCompat.CheckSelfPermission(this, Android.Manifest.Permission.WriteExternalStorage) == (int)Android.Content.PM.Permission.Denied)
+            if (ContextCompat.CheckSelfPermission(this, Android.Manifest.Permission.WriteExternalStorage) == Android.Content.PM.Permission.Denied)
                 permissions.Add(Android.Manifest.Permission.WriteExternalStorage);
 
-            if (ContextCompat.CheckSelfPermission(this, Android.Manifest.Permission.ReadPhoneState) == (int)Android.Content.PM.Permission.Denied)
+            if (ContextCompat.CheckSelfPermission(this, Android.Manifest.Permission.ReadPhoneState) == Android.Content.PM.Permission.Denied)
                 permissions.Add(Android.Manifest.Permission.ReadPhoneState);
 
             // Only permissions not yet granted are requested; when all are granted no dialog is
@@ -476,7 +476,7 @@ namespace DraneTro.Patient.Droid
         private void CreateIncomingCallNotificationChannel()
         {
             // Notification channels exist only from API 26 on.
-            if ((int)Android.OS.Build.VERSION.SdkInt < 26)
+            if (Android.OS.Build.VERSION.SdkInt < Android.OS.BuildVersionCodes.O)
                 return;
 
             // A channel's sound, vibration and importance are fixed once it is first created;
@@ -512,7 +512,7 @@ namespace DraneTro.Patient.Droid
 
         private void CreateMessageNotificationChannel()
         {
-            if ((int)Android.OS.Build.VERSION.SdkInt < 26)
+            if (Android.OS.Build.VERSION.SdkInt < Android.OS.BuildVersionCodes.O)
                 return;
 
             var channel = new NotificationChannel(channelId: Constants.NotificationChannels.INCOMING_MESSAGES,

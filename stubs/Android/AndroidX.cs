@@ -104,11 +104,11 @@ namespace AndroidX.Core.Content
 {
     public static class ContextCompat
     {
-        public static int CheckSelfPermission(Context context, string permission)
+        public static Android.Content.PM.Permission CheckSelfPermission(Context context, string permission)
         {
             lock (App.ActivityCompat.Granted)
             {
-                return (int)(App.ActivityCompat.Granted.Contains(permission) ? Android.Content.PM.Permission.Granted : Android.Content.PM.Permission.Denied);
+                return App.ActivityCompat.Granted.Contains(permission) ? Android.Content.PM.Permission.Granted : Android.Content.PM.Permission.Denied;
             }
         }
     }

@@ -44,6 +44,7 @@ namespace Android.OS
 
     public enum BuildVersionCodes
     {
+        O = 26,
         Q = 29
     }
 
