@@ -481,7 +481,7 @@ namespace DraneTro.Patient.Droid
 
             // A channel's sound, vibration and importance are fixed once it is first created;
             // changing them here has no effect on devices that already have this channel id.
-            var channel = new NotificationChannel(channelId: Constants.NotificationChannels.INCOMING_CALLS,
+            var channel = new NotificationChannel(id: Constants.NotificationChannels.INCOMING_CALLS,
                                                   name: "Brightpath Care Calls",
                                                   importance: NotificationImportance.Max)
             {
@@ -515,7 +515,7 @@ namespace DraneTro.Patient.Droid
             if (Android.OS.Build.VERSION.SdkInt < Android.OS.BuildVersionCodes.O)
                 return;
 
-            var channel = new NotificationChannel(channelId: Constants.NotificationChannels.INCOMING_MESSAGES,
+            var channel = new NotificationChannel(id: Constants.NotificationChannels.INCOMING_MESSAGES,
                                                   name: "Brightpath Care Messages",
                                                   importance: NotificationImportance.Max)
             {

@@ -29,13 +29,6 @@ namespace Android.App
         public string Permission { get; set; }
     }
 
-    [AttributeUsage(AttributeTargets.Class)]
-    public sealed class BroadcastReceiverAttribute : Attribute
-    {
-        public string Name { get; set; }
-        public bool Exported { get; set; }
-    }
-
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public sealed class IntentFilterAttribute : Attribute
     {
@@ -165,9 +158,9 @@ namespace Android.App
 
     public class NotificationChannel
     {
-        public NotificationChannel(string channelId, string name, NotificationImportance importance)
+        public NotificationChannel(string id, string name, NotificationImportance importance)
         {
-            Id = channelId;
+            Id = id;
             Name = name;
             Importance = importance;
         }
