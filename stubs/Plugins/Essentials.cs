@@ -1,5 +1,5 @@
-// Stand-in for the Xamarin.Essentials package (the served build is a reference assembly that
-// throws outside a device): the members the app calls, over the stand-in network flag.
+// Stand-in for the Xamarin.Essentials package (its published netstandard build is a reference
+// assembly that throws outside a device): the members the app calls, over the stand-in network flag.
 using System;
 
 namespace Xamarin.Essentials

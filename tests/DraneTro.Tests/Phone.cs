@@ -88,7 +88,7 @@ namespace DraneTro.Tests
 
         static Phone()
         {
-            MessagingCenter.Subscribe<Page, AlertArguments>(Alerts, "Xamarin.SendAlert", (page, alert) =>
+            MessagingCenter.Subscribe<Page, AlertArguments>(Alerts, Page.AlertSignalName, (page, alert) =>
             {
                 lock (Alerts)
                 {
