@@ -19,6 +19,11 @@ namespace DraneTro.Common.Business.Helpers
         private readonly IUnityContainer _unityContainer;
         private string _logFilePath;
 
+        /// <summary>
+        /// The folder the log files are written to.
+        /// </summary>
+        public static string LogFolder => Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), Constants.LOG_FOLDER_NAME);
+
         public Logger(IUnityContainer unityContainer)
         {
             _unityContainer = unityContainer;
@@ -42,7 +47,7 @@ namespace DraneTro.Common.Business.Helpers
         /// </summary>
         private void CreateNewLogFile()
         {
-            var basePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), Constants.LOG_FOLDER_NAME);
+            var basePath = LogFolder;
             var logFilePath = Path.Combine(basePath, $"{DateTime.Now:yyyyMMdd-HHmmss}.log");
 
             if (!File.Exists(logFilePath))
@@ -54,7 +59,7 @@ namespace DraneTro.Common.Business.Helpers
 
         public void ClearLogs()
         {
-            var logDirectory = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), Constants.LOG_FOLDER_NAME);
+            var logDirectory = LogFolder;
             if (Directory.Exists(logDirectory))
             {
                 // Holding the write lock keeps an append from running between the delete and the

@@ -10,7 +10,7 @@ namespace DraneTro.Patient.Droid.Helpers
     /// </summary>
     public class ZipFiling : IZipFiling
     {
-        private static string LogFolder => Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), Common.Business.Helpers.Constants.LOG_FOLDER_NAME);
+        private static string LogFolder => Common.Business.Helpers.Logger.LogFolder;
 
         /// <summary>
         /// One entry per log file; an empty or missing folder gives no data.
